@@ -1,0 +1,16 @@
+using System.ComponentModel;
+using System.Threading.Tasks;
+
+namespace NordeZa.Base
+{
+    /// <summary>
+    /// Contract every page's view model meets so navigation can pass a parameter on arrival,
+    /// appearing and disappearing.
+    /// </summary>
+    public interface IViewModelBase: INotifyPropertyChanged
+    {
+        Task OnNavigatedAsync(object parameter);
+        Task OnDissapering(object parameter);
+        Task OnAppearing(object parameter);
+    }
+}

@@ -1,0 +1,13 @@
+namespace NordeZa.Enums
+{
+    /// <summary>
+    /// Working mode of the analysis screen: coding, filtering, editing a filter, or reporting.
+    /// </summary>
+    public enum AnalisisMode
+    {
+        CodeMode,
+        FiltrarMode,
+        FiltrarModeEdit,
+        ReportMode
+    }
+}

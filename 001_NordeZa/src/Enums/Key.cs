@@ -1,0 +1,12 @@
+namespace NordeZa.Enums
+{
+    /// <summary>
+    /// Input keys and buttons the app reacts to.
+    /// </summary>
+    public enum Key
+    {
+        Control,
+        Spacebar,
+        RightMouse
+    }
+}

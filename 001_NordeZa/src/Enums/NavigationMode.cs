@@ -1,0 +1,11 @@
+namespace NordeZa.Enums
+{
+    /// <summary>
+    /// Direction of a navigation step: forward to a page or back.
+    /// </summary>
+    public enum NavigationMode
+    {
+        NavigateTo,
+        BackNavigation
+    }
+}
