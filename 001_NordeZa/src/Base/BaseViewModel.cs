@@ -1,3 +1,4 @@
+using System.Linq.Expressions;
 using System;
 using PropertyChanged;
 using System.Threading.Tasks;
@@ -679,7 +680,7 @@ namespace NordeZa.Base
             await _titleBarService.MinimizeApp();
         }
 
-        protected void RefreshPage(bool restart)
+        protected void RefreshPage(bool restart = true)
         {
             Bootstrapper bootstrapper = new Bootstrapper(Bootstrapper.App);
             bootstrapper.Run(restart);
@@ -756,7 +757,7 @@ namespace NordeZa.Base
                 await this.InitMasterData();
                 var LogErroresDb = new LogError();
                 
-                LogErroresDb.IdAlveDor = Preferences.Get("idDispositivo", string.Empty);
+                LogErroresDb.IdDispositivoDorbenix = Preferences.Get("idDispositivo", string.Empty);
                 LogErroresDb.Entorno = Preferences.Get("EntornoID", -1);
                 LogErroresDb.Principal = 1;
                 LogErroresDb.TipoDispositivo = Device.RuntimePlatform;
@@ -851,10 +852,10 @@ namespace NordeZa.Base
                 switch (clienteID)
                 {
                     case 0:
-                        lstReporsSrv = await ComunicationService.BradeLia_ListReports(this.CurrentUsuario, "2");
+                        lstReporsSrv = await ComunicationService.DorbenixAPI_ListReports(this.CurrentUsuario, "2");
                         break;
                     case 1:
-                        lstReporsSrv = await ComunicationService.BradeLia_ListReports(this.CurrentUsuario, "0");
+                        lstReporsSrv = await ComunicationService.DorbenixAPI_ListReports(this.CurrentUsuario, "0");
                         break;
                     default:
                         lstReporsSrv = await ComunicationService.CyveTro_ListReports(this.CurrentUsuario);
@@ -937,10 +938,10 @@ namespace NordeZa.Base
                         switch (clienteID)
                         {
                             case 0:
-                                listSlidesServer = await ComunicationService.BradeLia_SlidesInReport(this.CurrentUsuario, reportItem.IdReport);
+                                listSlidesServer = await ComunicationService.DorbenixAPI_SlidesInReport(this.CurrentUsuario, reportItem.IdReport);
                                 break;
                             case 1:
-                                listSlidesServer = await ComunicationService.BradeLia_SlidesInReport(this.CurrentUsuario, reportItem.IdReport);
+                                listSlidesServer = await ComunicationService.DorbenixAPI_SlidesInReport(this.CurrentUsuario, reportItem.IdReport);
                                 break;
                             default:
                                 listSlidesServer = await ComunicationService.CyveTro_SlidesInReport(this.CurrentUsuario, reportItem.IdReport);
@@ -979,10 +980,7 @@ namespace NordeZa.Base
                                 {
                                     listAttributes_Update.AddRange(modifiedAttributes);
                                 }
-                                // The local media lookup compares IdMedia against the slide id,
-                                // not a media id, so this list holds only rows whose media id
-                                // equals this slide's id.
-                                var mediaLocal = await this.SlidesMediaRepository.Get<SlideMedia>(x => x.IdMedia == item.IdSlide);
+                                var mediaLocal = await this.SlidesMediaRepository.Get<SlideMedia>(x => x.IdSlide == item.IdSlide);
                                 List<SlideMedia> modifiedMedia = null;
                                 if (mediaLocal != null && mediaLocal.Any())
                                 {
@@ -1482,6 +1480,17 @@ namespace NordeZa.Base
         protected virtual void RaiseOnPropertyChanged([CallerMemberName] string propertyName = null)
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        protected void OnPropertyChanged(params string[] propertyNames)
+        {
+            foreach (var propertyName in propertyNames)
+                RaiseOnPropertyChanged(propertyName);
+        }
+
+        protected void RaisePropertyChanged<T>(Expression<Func<T>> property)
+        {
+            RaiseOnPropertyChanged(((MemberExpression)property.Body).Member.Name);
         }
         #endregion
 

@@ -10,7 +10,7 @@ namespace NordeZa.Base
     public interface IViewModelBase: INotifyPropertyChanged
     {
         Task OnNavigatedAsync(object parameter);
-        Task OnDissapering(object parameter);
-        Task OnAppearing(object parameter);
+        Task OnDissapering(object parameter = null);
+        Task OnAppearing(object parameter = null);
     }
 }

@@ -13,4 +13,21 @@ namespace NordeZa.Effects
         Left,
         Top
     }
+
+    /// <summary>
+    /// Tooltip effect; its attached Text is the tooltip each platform shows.
+    /// </summary>
+    public class TooltipEff : RoutingEffect
+    {
+        public static readonly BindableProperty TextProperty = BindableProperty.CreateAttached("Text", typeof(string), typeof(TooltipEff), null);
+
+        public TooltipEff() : base("NordeZa.PlatformTooltipEff")
+        {
+        }
+
+        public static string GetText(BindableObject view)
+        {
+            return (string)view.GetValue(TextProperty);
+        }
+    }
 }

@@ -21,7 +21,7 @@ namespace NordeZa.Mappers
                 objModel.segundosDespues = objDTO.segundosDespues.dvNumI();
                 objModel.segundosAntes = objDTO.segundosAntes.dvNumI();
                 objModel.nPlantillas = objDTO.nPlantillas.dvNumI();
-                objModel.nPaneles = objDTO.nPlantillas.dvNumI();
+                objModel.nPaneles = objDTO.nPaneles.dvNumI();
                 objModel.nBloques = objDTO.nBloques.dvNumI();
                 objModel.nBotones = objDTO.nBotones.dvNumI();
                 objModel.nAnalisis = objDTO.nAnalisis.dvNumI();

@@ -1,6 +1,5 @@
 using NordeZa.Models.Base;
 using System;
-using Xamarin.CommunityToolkit.ObjectModel;
 
 namespace NordeZa.Models
 {

@@ -1,6 +1,5 @@
 using NordeZa.Models.Culture;
 using SQLite;
-using SQLiteNetExtensionsAsync.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;

@@ -23,7 +23,7 @@ namespace NordeZa.Utils
         /// <param name="dato"></param>
         /// <param name="tipoConversion"> 0 => S N ; 1 => T F ; 2 => 1 0 </param>
         /// <returns></returns>
-        public static bool Str2Bool(object dato, StrBoolConvert tipoConversion = StrBoolConvert.Desde_SN)
+        public static bool Str2Bool(this object dato, StrBoolConvert tipoConversion = StrBoolConvert.Desde_SN)
         {
             try
             {
@@ -85,7 +85,7 @@ namespace NordeZa.Utils
         /// </summary>
         /// <param name="datos">valor a convertir</param>
         /// <returns></returns>
-        public static int dvNumI(object datos)
+        public static int dvNumI(this object datos)
         {
             int valor = 0;
             if (datos != null)
@@ -104,7 +104,7 @@ namespace NordeZa.Utils
         /// </summary>
         /// <param name="datos"></param>
         /// <returns></returns>
-        public static double dvNumD(object datos)
+        public static double dvNumD(this object datos)
         {
             double valor = 0;
             if (datos != null)
@@ -154,7 +154,7 @@ namespace NordeZa.Utils
         /// </summary>
         /// <param name="fecha">Fecha a convertir</param>
         /// <returns></returns>
-        public static DateTime GetDateTimeValid(string fecha)
+        public static DateTime GetDateTimeValid(this string fecha)
         {
             DateTime dtRetorno = DateTime.MinValue;
             try
@@ -236,7 +236,7 @@ namespace NordeZa.Utils
         /// <param name="bSubir">
         ///     Subir informacion de error al servidor
         /// </param>
-        public static void ErrMsgNotify(Exception oEx, string notas = "", bool bNotificar = false, bool bSubir = true, IDeportesService deportesService = null)
+        public static void ErrMsgNotify(this Exception oEx, string notas = "", bool bNotificar = false, bool bSubir = true, IDeportesService deportesService = null, bool isShowCancelBtn = false)
         {
             StringBuilder sErrores = new StringBuilder("[APPERROR] - ");
             string sFechaActual = DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
@@ -250,7 +250,12 @@ namespace NordeZa.Utils
                 sErrores.Append(" * NOTAS: " + notas + " *");
 
             if (bNotificar)
-                Application.Current.MainPage.DisplayAlert("NordeZa - Incidencia", oEx?.Message ?? "", "Ok");
+            {
+                if (isShowCancelBtn)
+                    Application.Current.MainPage.DisplayAlert("NordeZa - Incidencia", oEx?.Message ?? "", "Ok", "Cancel");
+                else
+                    Application.Current.MainPage.DisplayAlert("NordeZa - Incidencia", oEx?.Message ?? "", "Ok");
+            }
 
             if ((oEx != null) & bSubir && deportesService != null)
             {

@@ -1,7 +1,13 @@
+using System.IO;
+using Xamarin.Essentials;
+
 namespace NordeZa.Utils
 {
     public static class Constants
     {
+        public static string DatabasePath => Path.Combine(FileSystem.AppDataDirectory, "NordeZa.db3");
+        public static string CultureDatabasePath => Path.Combine(FileSystem.AppDataDirectory, "NordeZaCulture.db3");
+
         public const string NorneVik_Url = "http://auth.sportsanalytics.example/nornevik/api/3.0/index.php";
         public const string NorneVik_Namespace = "<AUTH_NAMESPACE>";
         public const string CyveTro_Url = "http://cloud.sportsanalytics.example/api/pac_service.php";

@@ -16,6 +16,9 @@ namespace NordeZa.Utils
         {
             StartOffset = startOffset;
         }
+        public CustomStopwatch() : this(TimeSpan.Zero)
+        {
+        }
         public new long ElapsedMilliseconds => base.ElapsedMilliseconds + (long)StartOffset.TotalMilliseconds;
 
         public new long ElapsedTicks => base.ElapsedTicks + StartOffset.Ticks;

@@ -1,16 +1,9 @@
 using Autofac;
-using NordeZa.ApiClients;
 using NordeZa.Base;
-using NordeZa.Controls.FormsControls;
-using NordeZa.Features.EPUBReader;
-using NordeZa.Features.HomeFile;
-using NordeZa.Features.Video;
-using NordeZa.Helpers;
 using NordeZa.Models;
 using NordeZa.Services;
 using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
-using Rg.Plugins.Popup.Exceptions;
 using Syncfusion.ListView.XForms;
 using System.Net.Http;
 using System.Net.Http.Headers;

@@ -6,14 +6,8 @@ using Xamarin.Forms.Xaml;
 
 namespace NordeZa.Features.Home
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HomePage : BasePage
     {
-		public HomePage()
-        {
-            InitializeComponent();
-        }
-
         // load datatemplate page
         private sealed class CollectionTemplate
         {

@@ -6,12 +6,14 @@ using Xamarin.Forms.Xaml;
 
 namespace NordeZa.Features.Home
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HomePage : Base.BasePage
     {
         public HomePage()
         {
             InitializeComponent();
+            sectionsFirstRowListView.ItemTemplate = CreateSeccionTemplate();
+            ColeccionesList.ItemTemplate = CreateCollectionItemTemplate();
+            ColeccionesList.SelectedItemTemplate = new DataTemplate(new CollectionTemplate(this).LoadDataTemplate);
         }
 
         /// <summary>

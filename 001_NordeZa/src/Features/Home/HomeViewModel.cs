@@ -4,13 +4,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using NordeZa.Data;
 using NordeZa.Enums;
 using NordeZa.Features.Colecciones.HomeColecciones;
 using NordeZa.Features.Configuration.GeneralSettings;
 using NordeZa.Features.Login;
-using NordeZa.Features.PlayersDatabase.SearcherPlayersDb;
-using NordeZa.Features.User;
 using NordeZa.Models.InternalModels;
 using NordeZa.Models.Reports;
 using NordeZa.Resources;
@@ -135,7 +132,7 @@ namespace NordeZa.Features.Home
                 // Defaults to 1 when there is no user or the user's mode is NONE.
                 _modoVistaItems = 1;
 
-                if ((CurrentUsuario != null) && (CurrentUsuario.ModoVistaItems != User.Enums.ViewMode.NONE))
+                if ((CurrentUsuario != null) && (CurrentUsuario.ModoVistaItems != ViewItemsMode.Indefinido))
                 {
                     _modoVistaItems = (int)CurrentUsuario.ModoVistaItems;
                 }

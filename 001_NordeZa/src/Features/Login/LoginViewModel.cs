@@ -1,7 +1,6 @@
 using NordeZa.Base;
 using NordeZa.Features.SplashScreen;
 using NordeZa.Models.Clientes;
-using NordeZa.Models.ClientGroups;
 using NordeZa.Models.SubClientes;
 using NordeZa.Models.Usuarios;
 using NordeZa.Repository;
@@ -9,6 +8,7 @@ using NordeZa.Services.Comunication;
 using NordeZa.Services.Navigation;
 using NordeZa.Services.Translation;
 using NordeZa.Utils;
+using NordeZa.Views.Resources;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -17,6 +17,8 @@ using Xamarin.Forms;
 
 namespace NordeZa.Features.Login
 {
+    using Usuario = NordeZa.Models.Usuarios.Usuario;
+
     public class LoginViewModel : BaseViewModel
     {
         private static bool EjecucionInicial = false;
@@ -246,6 +248,7 @@ namespace NordeZa.Features.Login
                         {
                             Usuario usuarioOff = await UsuariosRepository.Get(x => x.Mail == CurrentEmail && x.password == CurrentPwd);
                             if (usuarioOff == null) throw new Exception(T["ErrorMsg_LoginOfflineError"]);
+                            usuario = usuarioOff;
                             usuario.Recordar = RecordarUsuario;
                             usuario.IsOnline = true; //preparamos el modo offline
                             await UsuariosRepository.Update(usuario);
@@ -329,6 +332,21 @@ namespace NordeZa.Features.Login
         public void CerrarApp()
         {
             CloseApp(true);
+        }
+
+        private void OnChange(string propertyName)
+        {
+            RaiseOnPropertyChanged(propertyName);
+        }
+
+        private static class Prefs
+        {
+            public const string CurrentEmail = nameof(CurrentEmail);
+            public const string CurrentPwd = nameof(CurrentPwd);
+            public const string RecordarUsuario = nameof(RecordarUsuario);
+            public const string UserChecked = nameof(UserChecked);
+            public const string RecordarUsuarioMsg = nameof(RecordarUsuarioMsg);
+            public const string RecuperarPasswordMsg = nameof(RecuperarPasswordMsg);
         }
     }
 }

@@ -1,12 +1,9 @@
 using NordeZa.Base;
 using NordeZa.Features.Home;
-using NordeZa.Features.Settings.RemoteData;
 using NordeZa.Services.Comunication;
 using NordeZa.Services.Navigation;
-using NordeZa.Services.Repository;
 using NordeZa.Services.Translation;
 using NordeZa.Utils;
-using Syncfusion.DataSource.Extensions;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

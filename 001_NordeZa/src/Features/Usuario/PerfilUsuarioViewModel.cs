@@ -1,7 +1,5 @@
 using NordeZa.Base;
-using NordeZa.Data.Repository;
 using NordeZa.Models.Usuarios;
-using NordeZa.Models.Validations;
 using NordeZa.Resources;
 using NordeZa.Services.Comunication;
 using NordeZa.Services.Navigation;
@@ -21,6 +19,8 @@ using Xamarin.Forms.Internals;
 
 namespace NordeZa.Features.Usuario
 {
+    using Usuario = NordeZa.Models.Usuarios.Usuario;
+
     public class PerfilUsuarioViewModel : BaseViewModel
     {
         readonly ISaveImageService _saveImageService;

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Newtonsoft.Json;
-using Syncfusion.Data.Extensions;
 using PropertyChanged;
 
 namespace NordeZa.Models.BackWorks

@@ -12,7 +12,7 @@ namespace NordeZa.Models.Base
     /// hand-written setters below raise the event themselves.
     /// </summary>
     [AddINotifyPropertyChangedInterface]
-    public class Entity : INotifyPropertyChanged
+    public partial class Entity : INotifyPropertyChanged
     {
         /// <summary>
         /// Event que se lanza cuando cambia el valor de una propiedad

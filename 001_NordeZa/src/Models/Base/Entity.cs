@@ -1,10 +1,13 @@
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+
 namespace NordeZa.Models.Base
 {
     /// <summary>
     /// Equality is by Id once both sides have a non-zero Id; unsaved objects with Id 0 fall back to
     /// the base comparison.
     /// </summary>
-    public class Entity : FreshMvvm.FreshBaseModel
+    public partial class Entity
     {
         public int Id { get; set; }
         public long TimeStamp { get; set; }
@@ -12,6 +15,16 @@ namespace NordeZa.Models.Base
         protected void NotifyPropertyChanged(string propertyName)
         {
             RaisePropertyChanged(propertyName);
+        }
+
+        protected void RaisePropertyChanged(string propertyName)
+        {
+            OnPropertyChanged(propertyName);
+        }
+
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
         }
 
         public override bool Equals(object obj)

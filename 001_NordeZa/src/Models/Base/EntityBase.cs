@@ -1,11 +1,9 @@
-using FreshMvvm;
-
 namespace NordeZa.Models.Base
 {
     /// <summary>
     /// Base for models that need defaults set at construction, before any property is read.
     /// </summary>
-    public abstract class EntityBase : FreshBaseModel
+    public abstract class EntityBase : Entity
     {
         #region Constructor
 

@@ -1,6 +1,5 @@
 using NordeZa.Models.Base;
 using System;
-using System.Text.Json;
 using Newtonsoft.Json;
 using SQLite;
 

@@ -189,7 +189,7 @@ namespace NordeZa.Models.Reports
             // The denied flag arrives as an integer-style string and is converted to bool.
             Denied = AuxTools.Str2Bool(jsonItem.denied, StrBoolConvert.Desde_Int);
             DateFrom = AuxTools.GetDateTimeValid(jsonItem.from);
-            DateTo = AuxTools.GetDateTimeValid(jsonItem.from);
+            DateTo = AuxTools.GetDateTimeValid(jsonItem.to);
         }
 
     }

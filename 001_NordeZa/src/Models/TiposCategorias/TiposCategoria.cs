@@ -1,6 +1,5 @@
 using NordeZa.Models.Base;
 using SQLite;
-using Xamarin.CommunityToolkit.ObjectModel;
 
 namespace NordeZa.Models.TiposCategorias
 {

@@ -1,4 +1,3 @@
-using NordeZa.Models.TiposEventos;
 using SQLite;
 
 namespace NordeZa.Models.TiposCompeticiones

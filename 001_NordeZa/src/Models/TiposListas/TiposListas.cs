@@ -1,8 +1,6 @@
 using NordeZa.Models.Base;
-using FreshMvvm;
 using SQLite;
 using SQLiteNetExtensions.Attributes;
-using Xamarin.CommunityToolkit.ObjectModel;
 
 namespace NordeZa.Models.TiposListas
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using NordeZa.Data;
 using NordeZa.Models.Culture;
 using NordeZa.Models.LogErrores;
 using NordeZa.Models.ReportSlides;

@@ -21,7 +21,7 @@ namespace NordeZa.Services.Comunication
 
         Task<bool> NorneVik_RequestPassword(string loginUsr);
 
-        Task<List<Models.Reports.Report>> CyveTro_ListReports(Usuario currentUsr, string filtros);
+        Task<List<Models.Reports.Report>> CyveTro_ListReports(Usuario currentUsr, string filtros = null);
 
         Task<List<Slide>> CyveTro_SlidesInReport(Usuario currentUsr, string filtro);
 

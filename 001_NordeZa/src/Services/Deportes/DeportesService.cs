@@ -2,7 +2,6 @@ using NordeZa.Extensions.JSON;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using System.Text.Json;
 using System.Net.Http;
 using System.Text;
 using Newtonsoft.Json;
@@ -30,7 +29,6 @@ namespace NordeZa.Services.Deportes
         private bool _offlineMode;
 
         private HttpClient _client;
-        private JsonSerializerOptions serializerOptions;
 
 
         private ConstantsUrl _constantesUrl;
@@ -50,12 +48,6 @@ namespace NordeZa.Services.Deportes
             _client = new HttpClient();
             // max 10 minutos para la llamada rest api get services
             _client.Timeout = TimeSpan.FromMinutes(10);
-
-            serializerOptions = new JsonSerializerOptions
-            {
-                PropertyNamingPolicy = JsonNamingPolicy.CamelCase,
-                WriteIndented = true
-            };
 
             _constantesUrl = new ConstantsUrl();
         }
@@ -184,15 +176,15 @@ namespace NordeZa.Services.Deportes
             if (accessType == NetworkAccess.Internet)
             {
                
-                string entorno = Device.RuntimePlatform;
+                string entorno = Xamarin.Forms.Device.RuntimePlatform;
 
-                if (entorno == Device.UWP)
+                if (entorno == Xamarin.Forms.Device.UWP)
                 {
-                    if (Device.Idiom == TargetIdiom.Desktop)
+                    if (Xamarin.Forms.Device.Idiom == TargetIdiom.Desktop)
                     {
                         entorno = entorno + " " + "Desktop";
                     }
-                    else if (Device.Idiom == TargetIdiom.Tablet)
+                    else if (Xamarin.Forms.Device.Idiom == TargetIdiom.Tablet)
                     {
                         entorno = entorno + " " + "Tablet";
                     }

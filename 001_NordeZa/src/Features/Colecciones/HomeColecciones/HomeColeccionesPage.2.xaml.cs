@@ -14,6 +14,18 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
 {
     public partial class HomeColeccionesPage : BasePage
     {
+        private HomeColeccionesPage HomeColecciones;
+        private DataTemplate FooterTemplate, ItemTemplate, SelectedItemTemplate;
+        private AbsoluteLayout PagebackgroundHomeColecciones;
+        private Grid areaHeader;
+        private Label ReportTitle;
+        private RepeatableWrapLayout sectionsFirstRowListView;
+        private StackLayout areaCentral;
+        private ScrollView scrlElementos;
+        private SfListView ElementosList;
+        private ProgressRing homeColeccionesRing;
+        private Xamarin.Forms.ActivityIndicator homeColeccionesActivity;
+
         /// <summary>
         /// Builds the page in code; Register also sets each element's StyleId when it is null, so
         /// later lookups by name find the same objects.
@@ -55,12 +67,6 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
             {
                 { "PlatformsConverter", platformsConverter },
                 { "CommonImageSourceConverter", commonImageSourceConverter },
-                { "EntitiesImageLocationConverter", new EntitiesImageLocationConverter() },
-                { "IsNonEmptyConverter", new IsNonEmptyConverter() },
-                { "IndexToColorConverter", new IndexToColorConverter() },
-                { "CheckColorConverter", new CheckColorConverter() },
-                { "MilisecondsWithFormatConverter", new MilisecondsWithFormatConverter() },
-                { "AccionesCountConverter", new AccionesCountConverter() }
             };
             Resources = resources;
 
@@ -221,7 +227,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
             ElementosList.BackgroundColor = FindResource<Color>("PrimaryBlue");
             ElementosList.Style = FindResource<Style>("SFListViewDefault");
             ElementosList.SelectionMode = Syncfusion.ListView.XForms.SelectionMode.None;
-            ElementosList.SetValue(Layout.PaddingProperty, new Thickness(5));
+            ElementosList.SetValue(Xamarin.Forms.Layout.PaddingProperty, new Thickness(5));
             ElementosList.FooterTemplate = this.FooterTemplate;
             ElementosList.ItemTemplate = this.ItemTemplate;
             ElementosList.SelectedItemTemplate = this.SelectedItemTemplate;
@@ -314,6 +320,38 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
             Register("homeColeccionesActivity", homeColeccionesActivity);
 
             Content = PagebackgroundHomeColecciones;
+        }
+
+        private sealed class FooterTemplateLoader
+        {
+            internal HomeColeccionesPage root;
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate() => new StackLayout();
+        }
+
+        private sealed class ItemTemplateLoader
+        {
+            internal HomeColeccionesPage root;
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate() => root.LoadDataTemplate.CreateContent();
+        }
+
+        private sealed class SelectedItemTemplateLoader
+        {
+            internal HomeColeccionesPage root;
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate() => root.LoadDataTemplate.CreateContent();
+        }
+
+        private sealed class SectionTemplateLoader
+        {
+            internal HomeColeccionesPage root;
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate() => root.CreateSectionView();
         }
     }
 }

@@ -1,36 +1,15 @@
-using NordeZa.ColeccionesHomes.Models;
-using NordeZa.Custom;
-using NordeZa.Features.BusquedaDeElementos;
-using NordeZa.Features.Colecciones.ColeccionMedia;
-using NordeZa.Features.Enums;
-using NordeZa.Features.FullPageImage;
-using NordeZa.Features.Reporting.Models;
-using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using NordeZa.Base;
-using Acr.UserDialogs;
-using NordeZa.Features.Reporting.Dashboards;
 using NordeZa.Resources;
 using Syncfusion.ListView.XForms;
-using NordeZa.Features.Features;
 using NordeZa.Controls.ActivityIndicator;
-using Syncfusion.DataSource.Extensions;
-using Syncfusion.DataSource;
 
 namespace NordeZa.Features.Colecciones.HomeColecciones
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [XamlFilePath("Features\\Colecciones\\HomeColecciones\\HomeColeccionesPage.xaml")]
     public partial class HomeColeccionesPage : BasePage
     {
-
-        public HomeColeccionesPage()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the list header: a search bar over slide titles and an item count. The template
         /// factory runs for each header instance, so each call creates fresh controls rather than

@@ -6,22 +6,12 @@ using NordeZa.Controls.ActivityIndicator;
 using NordeZa.Resources;
 
 using NordeZa.Utils;
-using NordeZa.ViewModel.VMUtils;
 using NordeZa.Enums;
-using NordeZa.Features.Descargas.Colecciones.HomeColecciones;
-using NordeZa.Features.Descargas.ColeccionVideos.HomeColeccionVideos;
 
 namespace NordeZa.Features.Colecciones.HomeColecciones
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HomeColeccionesPage : BasePage
     {
-
-        public HomeColeccionesPage()
-        {
-          InitializeComponent();
-        }
-
 
         #region DATOS TEMPLETES
 

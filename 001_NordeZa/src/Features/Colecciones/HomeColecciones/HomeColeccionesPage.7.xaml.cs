@@ -1,11 +1,7 @@
-using NordeZa.Features.Colecciones.AlbumPage;
 using Xamarin.Forms;
 using Autofac;
-using NordeZa.ViewModels.Colecciones;
 using NordeZa.Base;
 using Syncfusion.ListView.XForms;
-using Syncfusion.XForms.ComboBox;
-using Syncfusion.XForms.TextInputLayout;
 using FFImageLoading.Forms;
 using FFImageLoading.Svg.Forms;
 using Xamarin.CommunityToolkit.Effects;
@@ -17,7 +13,6 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
     /// Home Colecciones Page.
     /// </summary>
     /// <seealso cref="NordeZa.Base.BasePage" />
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class HomeColeccionesPage : BasePage
     {
         /// <summary>

@@ -3,14 +3,10 @@ using System.Linq;
 using System.Threading.Tasks;
 using AiForms.Layouts;
 using Syncfusion.ListView.XForms;
-using Xamarin.CommunityToolkit.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.Xaml;
-using Xamarin.Forms.PlatformConfiguration.AppleSpecific;
 using NordeZa.Models.ReportSlides;
-using NordeZa.Resx;
-using NordeZa.Helpers;
 using FFImageLoading.Svg.Forms;
 using FFImageLoading;
 
@@ -22,6 +18,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
         public HomeColeccionesPage()
         {
             InitializeComponent();
+            ElementosList.HeaderTemplate = CreateFilterHeaderTemplate();
         }
 
         protected async override void OnBindingContextChanged()

@@ -1,8 +1,5 @@
 using NordeZa.Base;
 using NordeZa.Enums;
-using NordeZa.Features.Configuration.Calibration;
-using NordeZa.Features.Configuration.Notifications;
-using NordeZa.Features.Configuration.Security;
 using NordeZa.Resources;
 using Xamarin.Essentials;
 using Xamarin.Forms;
@@ -10,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace NordeZa.Features.Configuration.GeneralSettings
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class GeneralSettingsPage : BasePage
 	{
 		private DataTemplate CreateProcessItemTemplate()

@@ -1,8 +1,6 @@
 using NordeZa.Base;
-using NordeZa.Features.Maestro.Actividades;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static NordeZa.Resources.LocalizationResources;
 
 namespace NordeZa.Features.Configuration.GeneralSettings
 {
@@ -12,6 +10,7 @@ namespace NordeZa.Features.Configuration.GeneralSettings
         public GeneralSettingsPage()
         {
             InitializeComponent();
+            BindableLayout.SetItemTemplate(workList, CreateProcessItemTemplate());
         }
 
         /// <summary>

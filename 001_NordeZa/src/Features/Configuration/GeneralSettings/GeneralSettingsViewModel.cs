@@ -6,7 +6,6 @@ using NordeZa.Services.Comunication;
 using NordeZa.Services.Navigation;
 using NordeZa.Services.Translation;
 using NordeZa.Utils;
-using SQLiteNetExtensions.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

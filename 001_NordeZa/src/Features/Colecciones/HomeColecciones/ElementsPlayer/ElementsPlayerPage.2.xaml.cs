@@ -16,39 +16,6 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
     {
         #region CodeBehind
         /// <summary>
-        /// Margin adjustment runs only when pageBackground has a 45 margin on either side, which
-        /// this page takes to mean a landscape screen; in portrait the margins stay untouched.
-        /// </summary>
-        public async void UpdateVideoControl()
-        {
-            //Sólo cuando la pantalla tiene formato apaisado ajustamos los controles del vídeo
-            if (pageBackground.Margin.Left == 45 || pageBackground.Margin.Right == 45)
-            {
-                areaHeader.Margin = ControlsRow.Margin = new Thickness(10, 0);
-                contentVideo.Margin = new Thickness(0, 0, 0, 0);
-                BigPlayButton.Margin = new Thickness(0, 10, 0, 0);
-            }
-
-            // BindingContext must already be an ElementsPlayerViewModel; any other type throws
-            // InvalidCastException here.
-            ElementsPlayerViewModel viewModel = (ElementsPlayerViewModel)BindingContext;
-
-            if (viewModel.MediaManagerVideoView != null)
-            {
-                // Orientation is taken from the device display's own height and width, not from
-                // the page's size.
-                if (DeviceDisplay.MainDisplayInfo.Height < DeviceDisplay.MainDisplayInfo.Width) // Landscape
-                {
-                    // Recursion continues while the player view is taller than contentVideo, but
-                    // no step in between shrinks either height, so one pass that enters this
-                    // branch keeps re-entering it until those heights change elsewhere.
-                    if (contentVideo.Height > 0 && viewModel.MediaManagerVideoView.Height > contentVideo.Height)
-                        UpdateVideoControl();
-                }
-            }
-        }
-
-        /// <summary>
         /// Resolves to null on any failure, so callers must check for null before reading; the
         /// request itself runs synchronously on the calling thread.
         /// </summary>

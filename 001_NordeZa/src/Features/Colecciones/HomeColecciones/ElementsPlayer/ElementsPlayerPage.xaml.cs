@@ -16,6 +16,7 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static Xamarin.Forms.Device;
+using PositionChangedEventArgs = MediaManager.Playback.PositionChangedEventArgs;
 
 namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
 {
@@ -270,7 +271,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             Stream stream = new MemoryStream();
             try
             {
-                stream = await LoadVideoUtil.DownloadVideoFromUrl(videoSource);
+                stream = await GetVideoStream(videoSource);
             }
             catch (HttpRequestException httpRequestException)
             {

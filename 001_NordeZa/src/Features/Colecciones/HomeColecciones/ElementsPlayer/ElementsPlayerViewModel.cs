@@ -4,7 +4,6 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
 
     using MediaManager;
     using NordeZa.Base;
-    using NordeZa.Controls.TabButton;
     using NordeZa.Enums;
     using NordeZa.Services.DeviceMargins;
     using NordeZa.Services.Navigation;
@@ -22,7 +21,6 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
     using System.Linq;
     using NordeZa.Models.InternalModels;
     using Newtonsoft.Json;
-    using NordeZa.Models.Response;
     using System.Windows.Input;
 
     #endregion

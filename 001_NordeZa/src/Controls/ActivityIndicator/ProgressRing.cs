@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace NordeZa.Controls.ActivityIndicator
+{
+    /// <summary>
+    /// The busy ring the views show on UWP.
+    /// </summary>
+    public class ProgressRing : View
+    {
+    }
+}
