@@ -4,6 +4,9 @@ using NordeZa.Effects;
 using Xamarin.Forms.Platform.Android;
 using ListView = Xamarin.Forms.ListView;
 
+[assembly: Xamarin.Forms.ResolutionGroupName("NordeZa")]
+[assembly: Xamarin.Forms.ExportEffect(typeof(NordeZa.Droid.Effects.PlatformTooltipEff), nameof(NordeZa.Droid.Effects.PlatformTooltipEff))]
+
 namespace NordeZa.Droid.Effects
 {
     public class PlatformTooltipEff : PlatformEffect

@@ -8,6 +8,7 @@ using NordeZa.Enums;
 using NordeZa.Features.Colecciones.HomeColecciones;
 using NordeZa.Features.Configuration.GeneralSettings;
 using NordeZa.Features.Login;
+using NordeZa.Features.Usuario;
 using NordeZa.Models.InternalModels;
 using NordeZa.Models.Reports;
 using NordeZa.Resources;
@@ -385,6 +386,7 @@ namespace NordeZa.Features.Home
 
         private async Task NavigateToUserProfile()
         {
+            await NavigationService.NavigateToAsync<PerfilUsuarioViewModel>();
         }
 
         #endregion

@@ -2,6 +2,8 @@ using NordeZa.Services.DeviceMargins;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(NordeZa.Droid.Services.DeviceMargins.DeviceMargins))]
+
 namespace NordeZa.Droid.Services.DeviceMargins
 {
     public class DeviceMargins : IDeviceMargins

@@ -7,6 +7,8 @@ using System.Threading.Tasks;
 using Xabe.FFmpeg;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(NordeZa.Droid.Services.FFmpeg.FFmpegService))]
+
 namespace NordeZa.Droid.Services.FFmpeg
 {
     public class FFmpegService : IFFmpegService

@@ -4,6 +4,8 @@ using System.Threading.Tasks;
 using NordeZa.Services.BaseUrl;
 using NordeZa.Services.FileDownload;
 
+[assembly: Xamarin.Forms.Dependency(typeof(NordeZa.Droid.Services.FileDownload.FileDownload))]
+
 namespace NordeZa.Droid.Services.FileDownload
 {
     public class FileDownload : IFileDownload

@@ -13,6 +13,8 @@ using Android.Content.PM;
 using Application = Android.App.Application;
 using Uri = Android.Net.Uri;
 
+[assembly: Xamarin.Forms.Dependency(typeof(NordeZa.Droid.Services.Save.SaveService))]
+
 namespace NordeZa.Droid.Services.Save
 {
     public class SaveService : ISaveService

@@ -2,6 +2,8 @@ using System.Threading.Tasks;
 using NordeZa.Services.TitleBar;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(NordeZa.Droid.Services.TitleBar.TitleBarService))]
+
 namespace NordeZa.Droid.Services.TitleBar
 {
     public class TitleBarService : ITitleBarService

@@ -13,6 +13,8 @@ using System.IO;
 using NordeZa.Services.Deportes;
 using System.Runtime.CompilerServices;
 
+[assembly: Xamarin.Forms.Dependency(typeof(NordeZa.Droid.Services.Video.VideoService))]
+
 namespace NordeZa.Droid.Services.Video
 {
     public class VideoService : IVideoService
