@@ -100,7 +100,7 @@ namespace Server
             app.MapMethods("/media/{name}", new[] { "GET", "HEAD" }, (string name) =>
             {
                 var media = data.Media.FirstOrDefault(m => Str(m["id"]) + ".mp4" == name);
-                return media == null ? Results.NotFound() : Results.File(Path.Combine(data.Folder, "media", Str(media["file"])), "video/mp4", enableRangeProcessing: true);
+                return media?["file"] == null ? Results.NotFound() : Results.File(Path.Combine(data.Folder, "media", Str(media["file"])), "video/mp4", enableRangeProcessing: true);
             }).RequireHost(MediaHost);
 
             app.StartAsync().GetAwaiter().GetResult();
@@ -233,7 +233,7 @@ namespace Server
                         var m = Media.First(x => Str(x["id"]) == id);
                         media.Add(new JsonObject
                         {
-                            ["id"] = id, ["original_name"] = Str(m["original_name"]), ["src"] = "http://" + MediaHost + "/media/" + id + ".mp4",
+                            ["id"] = id, ["original_name"] = Str(m["original_name"]), ["src"] = m["file"] == null ? "" : "http://" + MediaHost + "/media/" + id + ".mp4",
                             ["type"] = Str(m["type"]), ["origin"] = Str(m["origin"])
                         });
                     }

@@ -52,11 +52,16 @@ namespace NordeZa.Tests
 
         /// <summary>
         /// Runs the commands one after the other and gives the screen as it stands after the last.
+        /// A command that finds nothing to act on is tried again while the app works on, as a
+        /// person waits for the page to show what they are after.
         /// </summary>
         internal static string Run(params string[] commands)
         {
             foreach (var command in commands)
-                Screen.Run(command);
+            {
+                for (var i = 0; i < 50 && Screen.Run(command).StartsWith("? "); i++)
+                    Screen.Run("wait 0.2");
+            }
             return Screen.Current;
         }
 
