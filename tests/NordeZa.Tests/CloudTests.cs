@@ -59,7 +59,7 @@ namespace NordeZa.Tests
             Phone.Start();
             Phone.SignIn("coach@acb.example", "basket1");
 
-            var screen = Phone.Run("tap Pick and roll defence");
+            var screen = Phone.Reach("HomeColeccionesPage", "tap Pick and roll defence");
 
             Assert.StartsWith("=== HomeColeccionesPage ===", screen);
             Assert.Contains("- [ ]\n  Ball screen at the top", screen);

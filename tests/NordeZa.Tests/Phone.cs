@@ -59,10 +59,16 @@ namespace NordeZa.Tests
         {
             foreach (var command in commands)
             {
-                for (var i = 0; i < 50 && Screen.Run(command).StartsWith("? "); i++)
+                for (var i = 0; i < 50 && Unmet(Screen.Run(command)); i++)
                     Screen.Run("wait 0.2");
             }
             return Screen.Current;
+        }
+
+        // The command found nothing to act on (yet): no such element or no alert.
+        private static bool Unmet(string printed)
+        {
+            return printed.StartsWith("? no") || printed.StartsWith("? nothing");
         }
 
         internal static string SignIn(string mail, string password, bool remember = false)
@@ -72,6 +78,15 @@ namespace NordeZa.Tests
                 Run("tap [ ]");
             Run("tap ico_acceder_round_blanco.svg");
             return Until(screen => !screen.StartsWith("=== LoginPage ===") && !screen.StartsWith("=== SplashScreenPage ===") || screen.Contains("--- alert"));
+        }
+
+        /// <summary>
+        /// Runs the commands, then lets the app run until it shows the page named.
+        /// </summary>
+        internal static string Reach(string page, params string[] commands)
+        {
+            Run(commands);
+            return Until(screen => screen.StartsWith("=== " + page + " ==="));
         }
 
         /// <summary>

@@ -56,13 +56,13 @@ namespace NordeZa.Tests
         public void TheUserNameOpensTheProfileWhereTheNameIsEditedAndTheUserLogsOut()
         {
             Home();
-            Assert.StartsWith("=== PerfilUsuarioPage ===", Phone.Run("tap Laura"));
+            Assert.StartsWith("=== PerfilUsuarioPage ===", Phone.Reach("PerfilUsuarioPage", "tap Laura"));
 
             Assert.Contains("User data incomplete.", Phone.Run("tap Edit", "type entryName ", "tap Save"));
             Assert.Contains("User updated.", Phone.Run("ok", "type entryName Lucia", "tap Save"));
             Assert.Equal("Lucia", NordeZa.App.Database.Database.Table<Usuario>().FirstAsync().Result.Name);
 
-            Assert.StartsWith("=== LoginPage ===", Phone.Run("ok", "tap Edit", "tap Log out"));
+            Assert.StartsWith("=== LoginPage ===", Phone.Reach("LoginPage", "ok", "tap Edit", "tap Log out"));
         }
 
         [Fact]
@@ -83,10 +83,11 @@ namespace NordeZa.Tests
         public void ACollectionOpenedOnceIsReadFromTheDatabaseLater()
         {
             Home();
-            Phone.Run("tap Pick and roll defence", "tap ico_volverAtras_inactivo.svg");
+            Phone.Reach("HomeColeccionesPage", "tap Pick and roll defence");
+            Phone.Reach("HomePage", "tap ico_volverAtras_inactivo.svg");
             Preferences.Set("offlineMode", true);
 
-            var screen = Phone.Run("tap Pick and roll defence");
+            var screen = Phone.Reach("HomeColeccionesPage", "tap Pick and roll defence");
 
             Assert.StartsWith("=== HomeColeccionesPage ===", screen);
             Assert.Contains("Ball screen at the top", screen);
@@ -134,8 +135,8 @@ namespace NordeZa.Tests
         {
             Home();
 
-            Phone.Run("tap ico_conf_disc_blanco.svg", "tap List view", "tap Back");
-            Phone.Until(screen => screen.StartsWith("=== HomePage ==="));
+            Phone.Run("tap ico_conf_disc_blanco.svg", "tap List view");
+            Phone.Reach("HomePage", "tap Back");
 
             Assert.Equal(Enums.ViewItemsMode.Mosaico, NordeZa.App.Database.Database.Table<Usuario>().FirstAsync().Result.ModoVistaItems);
             var list = ((NavigationPage)Application.Current.MainPage).CurrentPage.FindByName<SfListView>("ColeccionesList");

@@ -1,6 +1,7 @@
 using System;
 using AiForms.Layouts;
 using NordeZa.Base;
+using NordeZa.Converters;
 using NordeZa.Enums;
 using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
@@ -49,6 +50,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
 
             ElementsPlayer = Named(this, "ElementsPlayer");
             BackgroundColor = Color.White;
+            Resources = new ResourceDictionary { { "CommonImageSourceConverter", new CommonImageSourceConverter() } };
 
             UsrName = Named(new Label(), "UsrName");
             UsrName.SetBinding(Label.TextProperty, "CurrentSlide.Title");
@@ -66,16 +68,21 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             BigPlayButton = Named(new AbsoluteLayout { Children = { Control("Play", OnPlayPauseButtonClicked) } }, "BigPlayButton");
             zonaVideo = Named(new Grid { Children = { contentVideo, BigPlayButton } }, "zonaVideo");
 
-            var playPause = Control("Play", OnPlayPauseButtonClicked);
-            playPause.Triggers.Add(new DataTrigger(typeof(Button))
+            Button Toggle(string text, EventHandler clicked, string property, bool value, string otherText)
             {
-                Binding = new Binding("IsPlayingVideo"),
-                Value = true,
-                Setters = { new Setter { Property = Button.TextProperty, Value = "Pause" } }
-            });
+                var button = Control(text, clicked);
+                button.Triggers.Add(new DataTrigger(typeof(Button))
+                {
+                    Binding = new Binding(property),
+                    Value = value,
+                    Setters = { new Setter { Property = Button.TextProperty, Value = otherText } }
+                });
+                return button;
+            }
+
+            var playPause = Toggle("Play", OnPlayPauseButtonClicked, "IsPlayingVideo", true, "Pause");
             var speedLabel = new Label();
             speedLabel.SetBinding(Label.TextProperty, "VideoSpeed");
-            speedLabel.SetBinding(IsVisibleProperty, "ShowSpeed");
             var slower = new Button { Text = "Slower" };
             slower.SetBinding(Button.CommandProperty, "ReduceVideoSpeedCommand");
             var faster = new Button { Text = "Faster" };
@@ -96,7 +103,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                     Jump("-10s", TimeShift.DiezAtras), Jump("-1s", TimeShift.SegundoAtras), Jump("-1f", TimeShift.FrameAtras),
                     Control("-3s", StepBackward), playPause, Control("+3s", StepForward),
                     Jump("+1f", TimeShift.FrameAdelante), Jump("+1s", TimeShift.SegundoAdelante), Jump("+10s", TimeShift.DiezAdelante),
-                    Control("Mute", MuteAudio), swap, Control("Screen controls", ScreenControlsTapped)
+                    Toggle("Mute", MuteAudio, "VolumeOn", false, "Unmute"), swap, Control("Screen controls", ScreenControlsTapped)
                 }
             }, "Controles_videoPlayer");
             Controles_Reprod_Main = Named(new Grid { Children = { Controles_videoPlayer } }, "Controles_Reprod_Main");
