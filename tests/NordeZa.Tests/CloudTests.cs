@@ -37,7 +37,7 @@ namespace NordeZa.Tests
         {
             Phone.Start();
 
-            var screen = Phone.Run("type Email coach@acb.example", "tap Recover password");
+            var screen = Phone.Shows("A password recovery email", "type Email coach@acb.example", "tap Recover password");
 
             Assert.Contains("A password recovery email was sent to coach@acb.example", screen);
         }
@@ -72,7 +72,7 @@ namespace NordeZa.Tests
             Phone.Start();
             Phone.SignIn("coach@acb.example", "basket1");
 
-            Assert.Contains("Se descargaran 3 elementos", Phone.Run("tap Pick and roll defence", "tap [ ]", "tap ico_downloads_blanco.svg"));
+            Assert.Contains("Se descargaran 3 elementos", Phone.Shows("Se descargaran", "tap Pick and roll defence", "tap [ ]", "tap ico_downloads_blanco.svg"));
             Phone.Run("yes", "ok");
             Phone.Until(s => s.Contains("The download has finished."));
 
@@ -88,7 +88,7 @@ namespace NordeZa.Tests
             Phone.Run("tap Pick and roll defence", "tap [ ]", "tap ico_downloads_blanco.svg");
             Preferences.Set("offlineMode", true);
 
-            var screen = Phone.Run("yes");
+            var screen = Phone.Shows("No connection", "yes");
 
             Assert.Contains("No connection", screen);
             Assert.False(Directory.Exists(Path.Combine(Phone.DataFolder, "files", "media")) && Directory.EnumerateFiles(Path.Combine(Phone.DataFolder, "files", "media")).Any());

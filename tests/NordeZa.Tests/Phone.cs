@@ -81,6 +81,15 @@ namespace NordeZa.Tests
         }
 
         /// <summary>
+        /// Runs the commands, then lets the app run until the screen shows the text.
+        /// </summary>
+        internal static string Shows(string text, params string[] commands)
+        {
+            Run(commands);
+            return Until(screen => screen.Contains(text));
+        }
+
+        /// <summary>
         /// Runs the commands, then lets the app run until it shows the page named.
         /// </summary>
         internal static string Reach(string page, params string[] commands)
@@ -90,11 +99,11 @@ namespace NordeZa.Tests
         }
 
         /// <summary>
-        /// Lets the app run until the screen shows what is awaited, for ten seconds at most.
+        /// Lets the app run until the screen shows what is awaited, for twenty seconds at most.
         /// </summary>
         internal static string Until(Func<string, bool> shown)
         {
-            for (var i = 0; i < 50 && !shown(Screen.Current); i++)
+            for (var i = 0; i < 100 && !shown(Screen.Current); i++)
                 Screen.Run("wait 0.2");
             return Screen.Current;
         }

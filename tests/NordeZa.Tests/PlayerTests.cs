@@ -37,13 +37,13 @@ namespace NordeZa.Tests
             Assert.StartsWith("=== ElementsPlayerPage ===", Open());
             Assert.Equal("http://media.sportsanalytics.example/media/m1.mp4", ViewModel.VideoSource);
 
-            var screen = Phone.Run("tap Play", "wait 1");
+            var screen = Phone.Shows("[button Pause]", "tap Play", "wait 1");
             Assert.Contains("[button Pause]", screen);
             Assert.True(Player.Position >= TimeSpan.FromSeconds(2.5));
 
             screen = Phone.Run("tap Pause");
             var position = Player.Position;
-            Assert.Contains("[button Play]", Phone.Run("wait 0.5"));
+            Assert.Contains("[button Play]", Phone.Shows("[button Play]", "wait 0.5"));
             Assert.Equal(MediaPlayerState.Paused, Player.State);
             Assert.Equal(position, Player.Position);
             Assert.Contains(position.ToString("hh\\:mm\\:ss"), screen);
@@ -121,26 +121,26 @@ namespace NordeZa.Tests
         public void MuteIsRememberedForTheNextVideo()
         {
             Open();
-            Assert.Contains("[button Mute]", Phone.Run("tap Play", "tap Unmute"));
+            Assert.Contains("[button Mute]", Phone.Shows("[button Mute]", "tap Play", "tap Unmute"));
             Assert.Equal(10, Player.Volume.CurrentVolume);
 
             Phone.Reach("HomeColeccionesPage", "tap ico_volverAtras_activo.svg");
             Phone.Reach("ElementsPlayerPage", "tap Recover to the big");
 
             Assert.True(ViewModel.VolumeOn);
-            Assert.Contains("[button Mute]", Phone.Run("tap Play"));
+            Assert.Contains("[button Mute]", Phone.Shows("[button Mute]", "tap Play"));
         }
 
         [Fact]
         public void FullScreenHidesTheControlsUntilTheVideoIsTapped()
         {
             Open();
-            var screen = Phone.Run("tap Play", "tap Screen controls", "tap Full screen");
+            var screen = Phone.Shows("[VideoView]", "tap Play", "tap Screen controls", "tap Full screen");
 
             Assert.DoesNotContain("Ball screen at the top", screen);
             Assert.DoesNotContain("[button Pause]", screen);
             Assert.Contains("[VideoView]", screen);
-            Assert.Contains("[button Pause]", Phone.Run("tap contentVideo"));
+            Assert.Contains("[button Pause]", Phone.Shows("[button Pause]", "tap contentVideo"));
         }
 
         [Fact]

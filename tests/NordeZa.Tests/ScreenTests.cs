@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using NordeZa.Models.BackWorks;
 using NordeZa.Models.Reports;
 using NordeZa.Models.Usuarios;
 using NordeZa.Services.Translation;
@@ -24,7 +25,7 @@ namespace NordeZa.Tests
         {
             Phone.Run("tap " + collection, "tap [ ]", "tap ico_downloads_blanco.svg", "yes", "ok");
             Phone.Until(s => s.Contains("The download has finished."));
-            return Phone.Run("ok", "wait 1");
+            return Phone.Shows("Downloaded", "ok");
         }
 
         [Fact]
@@ -32,12 +33,12 @@ namespace NordeZa.Tests
         {
             Home();
 
-            var screen = Phone.Run("type searchBar fast");
+            var screen = Phone.Shows("1/2", "type searchBar fast");
 
             Assert.Contains("1/2", screen);
             Assert.Contains("- Fast break", screen);
             Assert.DoesNotContain("Pick and roll defence", screen);
-            Assert.Contains("2/2", Phone.Run("type searchBar "));
+            Assert.Contains("2/2", Phone.Shows("2/2", "type searchBar "));
         }
 
         [Fact]
@@ -46,7 +47,7 @@ namespace NordeZa.Tests
             Home();
             NordeZa.App.Database.Database.DeleteAllAsync<Report>().Wait();
 
-            var screen = Phone.Run("tap ico_refresh_activo.svg", "wait 1");
+            var screen = Phone.Shows("- Pick and roll defence", "tap ico_refresh_activo.svg");
 
             Assert.Contains("- Pick and roll defence", screen);
             Assert.Equal(2, NordeZa.App.Database.Database.Table<Report>().CountAsync().Result);
@@ -58,8 +59,8 @@ namespace NordeZa.Tests
             Home();
             Assert.StartsWith("=== PerfilUsuarioPage ===", Phone.Reach("PerfilUsuarioPage", "tap Laura"));
 
-            Assert.Contains("User data incomplete.", Phone.Run("tap Edit", "type entryName ", "tap Save"));
-            Assert.Contains("User updated.", Phone.Run("ok", "type entryName Lucia", "tap Save"));
+            Assert.Contains("User data incomplete.", Phone.Shows("User data incomplete.", "tap Edit", "type entryName ", "tap Save"));
+            Assert.Contains("User updated.", Phone.Shows("User updated.", "ok", "type entryName Lucia", "tap Save"));
             Assert.Equal("Lucia", NordeZa.App.Database.Database.Table<Usuario>().FirstAsync().Result.Name);
 
             Assert.StartsWith("=== LoginPage ===", Phone.Reach("LoginPage", "ok", "tap Edit", "tap Log out"));
@@ -70,13 +71,13 @@ namespace NordeZa.Tests
         {
             Home();
 
-            var screen = Phone.Run("tap Fast break", "tap [ ]");
+            var screen = Phone.Shows("- [x]", "tap Fast break", "tap [ ]");
 
             Assert.Contains("- [x]\n  Outlet pass", screen);
             Assert.Contains("- [x]\n  Fill the lanes", screen);
             Assert.Contains("- Transition defence", screen);
-            Assert.Contains("This slide has no media.", Phone.Run("tap Transition defence"));
-            Assert.Contains("SrcUrl: http://media.sportsanalytics.example/media/m4.mp4", Phone.Run("ok", "hold Outlet pass"));
+            Assert.Contains("This slide has no media.", Phone.Shows("This slide has no media.", "tap Transition defence"));
+            Assert.Contains("SrcUrl: http://media.sportsanalytics.example/media/m4.mp4", Phone.Shows("SrcUrl", "ok", "hold Outlet pass"));
         }
 
         [Fact]
@@ -99,15 +100,18 @@ namespace NordeZa.Tests
             Home();
             Assert.Contains("Downloaded", Download("Pick and roll defence"));
 
-            var screen = Phone.Run("tap ico_volverAtras_inactivo.svg", "tap ico_conf_disc_blanco.svg");
+            Phone.Reach("HomePage", "tap ico_volverAtras_inactivo.svg");
+            var screen = Phone.Shows("3 downloaded files", "tap ico_conf_disc_blanco.svg");
             Assert.Contains("3 downloaded files", screen);
             Assert.Contains("3\n/\n0\n/\n3", screen);
+            Assert.Equal(0, NordeZa.App.Database.Database.Table<BackWork>().FirstAsync().Result.ElementosPendientes);
             Assert.Contains("Android (vers.", screen);
 
-            Assert.Contains("Operation completed.", Phone.Run("tap Delete downloads", "yes"));
-            Assert.Contains("0 downloaded files", Phone.Run("ok"));
+            Assert.Contains("Operation completed.", Phone.Shows("Operation completed.", "tap Delete downloads", "yes"));
+            Assert.Contains("0 downloaded files", Phone.Shows("0 downloaded files", "ok"));
             Assert.Empty(Directory.GetFiles(Media));
-            Assert.Contains("Pending download", Phone.Run("tap Back", "tap Pick and roll defence"));
+            Phone.Reach("HomePage", "tap Back");
+            Assert.Contains("Pending download", Phone.Shows("Pending download", "tap Pick and roll defence"));
         }
 
         [Fact]
@@ -115,7 +119,7 @@ namespace NordeZa.Tests
         {
             Home();
 
-            var screen = Phone.Run("tap ico_conf_disc_blanco.svg", "tap Offline mode");
+            var screen = Phone.Shows("(on)\nList view", "tap ico_conf_disc_blanco.svg", "tap Offline mode");
 
             Assert.Contains("Offline mode\n(on)", screen);
             Assert.True(Preferences.Get("offlineMode", false));
@@ -125,7 +129,8 @@ namespace NordeZa.Tests
         public void ForgettingTheUserAsksToSignInOnTheNextStart()
         {
             Home(remember: true);
-            Phone.Run("tap ico_conf_disc_blanco.svg", "tap Forget user", "yes", "ok");
+            Phone.Shows("Operation completed.", "tap ico_conf_disc_blanco.svg", "tap Forget user", "yes");
+            Phone.Run("ok");
 
             Assert.StartsWith("=== LoginPage ===", Phone.Start(keepData: true));
         }

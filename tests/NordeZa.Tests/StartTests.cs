@@ -41,7 +41,7 @@ namespace NordeZa.Tests
         {
             Phone.Start();
 
-            var screen = Phone.Run("type Email coach@acb.example", "tap ico_acceder_round_blanco.svg");
+            var screen = Phone.Shows("--- alert", "type Email coach@acb.example", "tap ico_acceder_round_blanco.svg");
 
             Assert.Contains("--- alert", screen);
             Assert.Contains("Wrong user or password", screen);
