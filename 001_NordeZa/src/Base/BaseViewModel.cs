@@ -1,9 +1,9 @@
-using System.Linq.Expressions;
 using System;
 using PropertyChanged;
 using System.Threading.Tasks;
 using System.ComponentModel;
 using System.Collections.Generic;
+using System.Linq.Expressions;
 using NordeZa.Services.Navigation;
 using NordeZa.Services.Translation;
 using NordeZa.Services.AdvancedTimer;
