@@ -119,7 +119,7 @@ namespace NordeZa.Tests
         {
             Home();
 
-            var screen = Phone.Shows("(on)\nList view", "tap ico_conf_disc_blanco.svg", "tap Offline mode");
+            var screen = Phone.Shows("(on)\nList view", "tap ico_conf_disc_blanco.svg", "tap (off)");
 
             Assert.Contains("Offline mode\n(on)", screen);
             Assert.True(Preferences.Get("offlineMode", false));
