@@ -173,6 +173,11 @@ namespace Android.Media
             var png = Android.Graphics.Ffmpeg.Run("-ss " + seconds + " -i \"" + path + "\" -frames:v 1 -f image2pipe -c:v png pipe:1", null);
             return png == null ? null : new Android.Graphics.Bitmap(png);
         }
+
+        public void Release()
+        {
+            path = null;
+        }
     }
 }
 

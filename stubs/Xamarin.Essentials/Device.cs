@@ -62,6 +62,8 @@ namespace Xamarin.Essentials
     {
         public static string Name => Setting("DEVICE_NAME", Environment.MachineName);
 
+        public static string Model => Setting("DEVICE_MODEL", "Device stand-in");
+
         public static DevicePlatform Platform => DevicePlatform.Android;
 
         public static string VersionString => Setting("DEVICE_OS_VERSION", "11");

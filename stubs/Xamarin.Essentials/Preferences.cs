@@ -1,8 +1,10 @@
-// Stand-in for Xamarin.Essentials (not served here): preferences kept in a JSON file in the app data folder.
+// Stand-in for Xamarin.Essentials (not served here): preferences kept in a JSON file in the app data folder;
+// the device's keystore-backed secure storage is not here, so its values are kept in the same file.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 
 namespace Xamarin.Essentials
@@ -59,6 +61,17 @@ namespace Xamarin.Essentials
             return File.Exists(path)
                 ? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(path)) ?? new Dictionary<string, string>()
                 : new Dictionary<string, string>();
+        }
+    }
+
+    public static class SecureStorage
+    {
+        public static Task<string> GetAsync(string key) => Task.FromResult(Preferences.Get("securestorage." + key, (string)null));
+
+        public static Task SetAsync(string key, string value)
+        {
+            Preferences.Set("securestorage." + key, value);
+            return Task.CompletedTask;
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using NordeZa.Models.Usuarios;
 using Xamarin.Essentials;
 using Xunit;
 
@@ -51,6 +52,21 @@ namespace NordeZa.Tests
             Phone.Start(keepData: true);
 
             Assert.StartsWith("=== HomePage ===", Phone.Until(s => s.StartsWith("=== HomePage ===")));
+        }
+
+        [Fact]
+        public void OfflineSignInChecksThePasswordAgainstTheStoredHash()
+        {
+            Phone.Start();
+            Phone.SignIn("coach@acb.example", "basket1");
+            Assert.NotEqual("basket1", NordeZa.App.Database.Database.Table<Usuario>().FirstAsync().Result.password);
+
+            Phone.Start(keepData: true);
+            Preferences.Set("offlineMode", true);
+
+            Assert.Contains("Offline sign-in failed.", Phone.SignIn("coach@acb.example", "wrong"));
+            Phone.Run("ok");
+            Assert.StartsWith("=== HomePage ===", Phone.SignIn("coach@acb.example", "basket1"));
         }
 
         [Fact]

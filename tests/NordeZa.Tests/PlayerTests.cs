@@ -183,14 +183,20 @@ namespace NordeZa.Tests
             Open();
             Phone.Run("tap Play", "tap Screen controls", "tap Faster");
             var player = ViewModel;
+            var view = player.MediaManagerVideoView;
 
             var screen = Phone.Reach("HomeColeccionesPage", "tap ico_volverAtras_activo.svg");
 
             Assert.StartsWith("=== HomeColeccionesPage ===", screen);
             Assert.Equal(MediaPlayerState.Stopped, Player.State);
             Assert.Equal(1, Player.Speed);
-            Assert.Null(player.MediaManagerVideoView.Parent);
+            Assert.Null(view.Parent);
+            Assert.Null(player.MediaManagerVideoView);
             Assert.Equal("", player.VideoSource);
+
+            // The same player shown again plays its next video in a new view.
+            Phone.Reach("ElementsPlayerPage", "back");
+            Assert.Contains("[VideoView]", Phone.Shows("[VideoView]", "tap Next media", "tap Play"));
         }
     }
 }

@@ -106,11 +106,19 @@ namespace NordeZa.Tests
             Assert.Contains("3\n/\n0\n/\n3", screen);
             Assert.Equal(0, NordeZa.App.Database.Database.Table<BackWork>().FirstAsync().Result.ElementosPendientes);
             Assert.Contains("Android (vers.", screen);
+            var settings = ((NavigationPage)Application.Current.MainPage).CurrentPage.BindingContext;
+            var refreshes = 0;
+            ((System.ComponentModel.INotifyPropertyChanged)settings).PropertyChanged += (sender, e) => refreshes += e.PropertyName == "ListaBackWorks" ? 1 : 0;
+            Phone.Run("wait 6");
+            Assert.NotEqual(0, refreshes);
 
             Assert.Contains("Operation completed.", Phone.Shows("Operation completed.", "tap Delete downloads", "yes"));
             Assert.Contains("0 downloaded files", Phone.Shows("0 downloaded files", "ok"));
             Assert.Empty(Directory.GetFiles(Media));
             Phone.Reach("HomePage", "tap Back");
+            refreshes = 0;
+            Phone.Run("wait 6");
+            Assert.Equal(0, refreshes);
             Assert.Contains("Pending download", Phone.Shows("Pending download", "tap Pick and roll defence"));
         }
 

@@ -92,9 +92,9 @@ namespace NordeZa.Base
 
         private bool iOSCheckDeviceModel()
         {
-            var model = DeviceInfo.Name;
+            var model = DeviceInfo.Model;
             bool resultHasIsland = false;
-            // Substring match on the device name, so any name containing a token counts. For
+            // Substring match on the device model, so any model containing a token counts. For
             // example, "iPhone 13 mini" gives true.
             new System.Collections.Generic.List<string>() { "X", "11", "12", "13", "14", "15" }.ForEach(x =>
             {

@@ -263,6 +263,7 @@ namespace NordeZa.Base
         }
 
         private bool _canContinue;
+        private readonly Action<NordeZa.Services.KeyboardListener.IKeyboardListener, Tuple<string, bool>> _keyboardHandler;
         private bool _currentKeyIsPresed = false;
         private double _currentScale;
         public double CurrentScale
@@ -500,7 +501,8 @@ namespace NordeZa.Base
         #endregion
         /// <summary>
         /// Each view model starts its own one-second timer and subscribes to keyboard messages. The
-        /// subscription is removed in OnDissapering, but the timer is not stopped there.
+        /// subscription is removed in OnDissapering and made again in OnAppearing, but the timer is
+        /// not stopped there.
         /// </summary>
         public BaseViewModel(INavigationService navigationService, ITranslationService translationService, iComunicationService comunicationService)
         {
@@ -520,7 +522,7 @@ namespace NordeZa.Base
             _lastRegisteredDate = Preferences.Get("lastRegisteredDate", DateTime.ParseExact(DateTime.Now.ToUniversalTime().ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture), "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture).AddMinutes(1));
             _timer.InitTimer(1000, CheckNewData);
             _timer.StartTimer();
-            MessagingCenter.Subscribe<NordeZa.Services.KeyboardListener.IKeyboardListener, Tuple<string, bool>>(this, "KeyboardListener", (sender, args) =>
+            _keyboardHandler = (sender, args) =>
             {
                 this.CurrentKey = args.Item1;
                 if (Device.RuntimePlatform == "macOS")
@@ -537,7 +539,8 @@ namespace NordeZa.Base
                 {
                     this.CurrentKey = string.Empty;
                 }
-            });
+            };
+            MessagingCenter.Subscribe(this, "KeyboardListener", _keyboardHandler);
         }
 
         #region Navigation and Nav
@@ -568,11 +571,11 @@ namespace NordeZa.Base
         {
             if (stream != null)
             {
-                var bytesList = new byte[stream.Length];
-                // A single ReadAsync may return fewer bytes than requested, and the count is not
-                // checked. The stream is also read from its current position, not from the start.
-                await stream.ReadAsync(bytesList, 0, (int)stream.Length);
-                return System.Convert.ToBase64String(bytesList);
+                var bytesList = new MemoryStream();
+                // The whole stream from its start, however many bytes each read returns.
+                stream.Position = 0;
+                await stream.CopyToAsync(bytesList);
+                return System.Convert.ToBase64String(bytesList.ToArray());
             }
             return null;
         }
@@ -610,9 +613,8 @@ namespace NordeZa.Base
                     {
                         string documentsPath = FileSystem.AppDataDirectory;
                         var finalName = name != null ? name : imageName;
-                        // OpenWrite does not truncate, so writing over a longer existing file
-                        // leaves its old trailing bytes in place.
-                        using (var outputStream = System.IO.File.OpenWrite(Path.Combine(documentsPath, finalName)))
+                        // Create truncates an existing file, so none of its old bytes stay.
+                        using (var outputStream = System.IO.File.Create(Path.Combine(documentsPath, finalName)))
                         {
                             CopyStream(imageAsStream, outputStream);
                         }
@@ -771,8 +773,7 @@ namespace NordeZa.Base
         }
         public virtual Task OnDissapering(object parameter)
         {
-            // Unsubscribes from keyboard messages. OnAppearing does not subscribe again, so a page
-            // that reappears no longer gets key events.
+            // Unsubscribes from keyboard messages; OnAppearing subscribes again.
             this._canContinue = false;
             MessagingCenter.Unsubscribe<NordeZa.Services.KeyboardListener.IKeyboardListener, System.Tuple<string,bool>>(this, "KeyboardListener");
             return Task.CompletedTask;
@@ -780,6 +781,8 @@ namespace NordeZa.Base
         public virtual Task OnAppearing(object parameter)
         {
             this._canContinue = true;
+            MessagingCenter.Unsubscribe<NordeZa.Services.KeyboardListener.IKeyboardListener, System.Tuple<string,bool>>(this, "KeyboardListener");
+            MessagingCenter.Subscribe(this, "KeyboardListener", _keyboardHandler);
             return Task.CompletedTask;
         }
         #endregion
@@ -965,8 +968,8 @@ namespace NordeZa.Base
                                     // Attributes that already exist locally go to the update list,
                                     // and only new ones stay for insert. The same split is done
                                     // for media below.
-                                    modifiedAttributes = item.ListAttributes.FindAll(x => atributosLocal.Exists(y => y.IdAttribute == x.IdAttribute));
-                                    item.ListAttributes.RemoveAll(x => atributosLocal.Exists(y => y.IdAttribute == x.IdAttribute));
+                                    modifiedAttributes = item.ListAttributes?.FindAll(x => atributosLocal.Exists(y => y.IdAttribute == x.IdAttribute));
+                                    item.ListAttributes?.RemoveAll(x => atributosLocal.Exists(y => y.IdAttribute == x.IdAttribute));
                                 }
                                 if (item.ListAttributes != null && item.ListAttributes.Any())
                                 {
@@ -1008,14 +1011,17 @@ namespace NordeZa.Base
                                 }
                                 slideIndex++;
                             }
-                            // The insert and update lists build up across every report in the loop
-                            // and are never cleared, so items from earlier reports are written
-                            // again for each later report.
+                            // The insert and update lists are emptied once written, so each report
+                            // writes only its own items.
                             await this.SlidesRepository.InsertAll(listSlidesServer);
                             await this.SlidesMediaRepository.InsertAll(listMedia_Insert);
                             await this.SlidesMediaRepository.UpdateAll(listMedia_Update);
                             await this.SlidesAttributesRepository.InsertAll(listAttributes_Insert);
                             await this.SlidesAttributesRepository.UpdateAll(listAttributes_Update);
+                            listMedia_Insert.Clear();
+                            listMedia_Update.Clear();
+                            listAttributes_Insert.Clear();
+                            listAttributes_Update.Clear();
                             
                             // The report is marked as downloaded only when the server returned
                             // slides for it. Reports with no slides stay unmarked.
@@ -1413,8 +1419,6 @@ namespace NordeZa.Base
                 var enOne = first.GetEnumerator();
                 var enTwo = second.GetEnumerator();
                 var index = 0;
-                // Only checks that the second sequence is not shorter. If it has extra trailing
-                // items, the loop ends with no difference reported.
                 while (enOne.MoveNext())
                 {
                     if (!enTwo.MoveNext())
@@ -1424,6 +1428,8 @@ namespace NordeZa.Base
                         return res + " (Index " + index + ")";
                     ++index;
                 }
+                if (enTwo.MoveNext())
+                    return path + ": enumerable size differs";
             }
             //Composite
             else
@@ -1436,10 +1442,10 @@ namespace NordeZa.Base
                         object valOne = property.GetValue(obj1);
                         object valTwo = property.GetValue(obj2);
                         // Same recursion stop as for fields: a member name repeated at the tail of
-                        // the path ends the comparison with null.
+                        // the path is skipped.
                         if (path.EndsWith("." + property.Name))
                         {
-                            return null;
+                            continue;
                         }
                         var Fullpath = ((path.Length == 0) ? "" : path + ".") + property.Name;
                         var subpath = Compare(valOne, valTwo, Fullpath);
@@ -1456,11 +1462,10 @@ namespace NordeZa.Base
                     object valTwo = field.GetValue(obj2);
                     // Stops descending when the path already ends in this member's name. This cuts
                     // off self-referencing chains such as Parent.Parent that would otherwise
-                    // recurse without end; it also ends the whole comparison as equal at that
-                    // point, skipping any later members.
+                    // recurse without end; the later members are still compared.
                     if (path.EndsWith("." + field.Name))
                     {
-                        return null;
+                        continue;
                     }
                     var Fullpath = ((path.Length == 0) ? "" : path + ".") + field.Name;
                     var subpath = Compare(valOne, valTwo, Fullpath);

@@ -33,7 +33,7 @@ namespace NordeZa.Extensions
                     tensMinutes = string.Empty;
                 }
 
-                s = $"{s}{tensMinutes}{string.Format("{0}", t.Minutes.ToString())}";
+                s = $"{s}{(s.Length > 0 ? ":" : "")}{tensMinutes}{string.Format("{0}", t.Minutes.ToString())}";
             }
             else if (t.Hours == 0)
             {
@@ -52,7 +52,7 @@ namespace NordeZa.Extensions
                     tensSeconds = string.Empty;
                 }
 
-                s = $"{s}{tensSeconds}{string.Format("{0}", t.Seconds.ToString())}";
+                s = $"{s}{(s.Length > 0 ? ":" : "")}{tensSeconds}{string.Format("{0}", t.Seconds.ToString())}";
             }
             else if (!string.IsNullOrEmpty(s))
             {

@@ -67,9 +67,8 @@ namespace NordeZa.Repository
 
         public async Task<int> Insert(T entity)
         {
-            // This matches only when the runtime type is exactly Entity; a subclass of Entity
-            // skips this branch and is inserted with its archive fields as they were.
-            if (entity.GetType() == typeof(Entity))
+            // Any Entity, subclasses too, is inserted as not archived.
+            if (entity is Entity)
             {
                 var entityGeneric = entity as Entity;
                 entityGeneric.Archivado = false;
@@ -137,10 +136,11 @@ namespace NordeZa.Repository
                 var count = await db.DeleteAllAsync<T>();
                 return count;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure is reported only as -1, which callers must tell apart from a count
-                // of zero.
+                // Any failure is reported, and returned as -1, which callers must tell apart from a
+                // count of zero.
+                ex.ErrMsgNotify("Repository.ClearTable");
                 return -1;
             }
         }

@@ -93,7 +93,7 @@ namespace NordeZa.Utils
                 if (datos.GetType().ToString().ToLower().Contains("string"))
                     int.TryParse((string)datos, out valor);
                 else if (datos.GetType().ToString().ToLower().Contains("int"))
-                    valor = (int)datos;
+                    valor = Convert.ToInt32(datos);
             }
 
             return valor;
@@ -124,7 +124,7 @@ namespace NordeZa.Utils
         /// <returns></returns>
         public static String getDecimalSeparator()
         {
-            return (1.0).ToString();
+            return CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
         }
 
         /// <summary>
@@ -248,6 +248,7 @@ namespace NordeZa.Utils
                 sErrores.Replace("APPERROR", "APPINFO");
             if (!string.IsNullOrEmpty(notas))
                 sErrores.Append(" * NOTAS: " + notas + " *");
+            Debug.WriteLine(sErrores.ToString());
 
             if (bNotificar)
             {
@@ -369,7 +370,7 @@ namespace NordeZa.Utils
             var datoSalida = new System.Text.StringBuilder();
             foreach (var byt in datoEncriptar)
             {
-                datoSalida.Append(byt.ToString().ToLower());
+                datoSalida.Append(byt.ToString("x2"));
             }
 
             return datoSalida.ToString();
@@ -423,6 +424,24 @@ namespace NordeZa.Utils
                 return sMensajeCrypt;
 
             return sMensajeCrypt.Substring(0, sMensajeCrypt.Length - 1);
+        }
+
+        /// <summary>
+        /// Resumen PBKDF2 de la contraseña con su sal, como "sal:resumen"; sin sal se crea una nueva
+        /// </summary>
+        public static string HashPassword(string password, string salt = null)
+        {
+            salt = salt ?? Convert.ToBase64String(Guid.NewGuid().ToByteArray());
+            using (var pbkdf2 = new Rfc2898DeriveBytes(password, Convert.FromBase64String(salt), 10000))
+                return salt + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
+        }
+
+        /// <summary>
+        /// Si la contraseña corresponde al resumen que guardó HashPassword
+        /// </summary>
+        public static bool CheckPassword(string password, string hash)
+        {
+            return !string.IsNullOrEmpty(password) && hash != null && hash.Contains(":") && HashPassword(password, hash.Split(':')[0]) == hash;
         }
 
         public static string WhoAmI([CallerMemberName] string myself = "")

@@ -43,7 +43,7 @@ namespace NordeZa.Utils
 
         public const string permissionConfig = "755";
         public const string keyClienteActivoID = "ClienteActivo_ID";
-        public const string keyClienteActivoLogo = "ClienteActivo_ID";
+        public const string keyClienteActivoLogo = "ClienteActivo_Logo";
 
         public const int kiEnumClienteZENLALIA = 0;
         public const int kiEnumClienteALTAVEL = 1;

@@ -138,7 +138,7 @@ namespace NordeZa.Utils
             RecuperarCategorias = "https://" + raizAdmin + ".apphost.example/API/ws_dorbenixDispositivos.recuperarCategorias";
             RecuperarCategoriasDeportivas = "https://" + raizSports + ".apphost.example/API/ws_dorbenixDispositivos.recuperarCategoriasDeportivas";
             RecuperarCliente = "https://" + raizAdmin + ".apphost.example/API/ws_dorbenixDispositivos.recuperarCliente";
-            RecuperarCompeticiones = "http://" + raizSports + ".apphost.example/API/ws_dorbenixDispositivos.recuperarCompeticiones";
+            RecuperarCompeticiones = "https://" + raizSports + ".apphost.example/API/ws_dorbenixDispositivos.recuperarCompeticiones";
             RecuperarConceptos = "https://" + raizMedia + ".apphost.example/API/ws_dorbenixDispositivos.recuperarConceptos";
             RecuperarDemarcaciones = "https://" + raizSports + ".apphost.example/API/ws_dorbenixDispositivos.recuperarDemarcaciones";
             RecuperarDisciplinasDeportivas = "https://" + raizAdmin + ".apphost.example/API/ws_dorbenixDispositivos.recuperarDeportes";

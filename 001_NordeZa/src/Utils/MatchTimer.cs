@@ -42,7 +42,7 @@ namespace NordeZa.Utils
 
         public override string ToString()
         {
-            return string.Format("{0:00}:{1:00}:{2:00}.{3:00}",
+            return string.Format("{0:00}:{1:00}:{2:00}.{3:000}",
                 horas,
                 minutos,
                 segundos,

@@ -194,7 +194,7 @@ namespace NordeZa.Features.Home
             ObservableCollection<Seccion> s = new ObservableCollection<Seccion>()
             {
                new Seccion { idSeccion = (int)seccionesId.Recargar, Name = T["HomePageUsuario"], Image = "ico_refresh_activo.svg", Orden = 0},
-               new Seccion { idSeccion = (int)seccionesId.Configuracion, Name = T["HomePageUsuario"], Image = "ico_conf_disc_blanco.svg", Orden = 1}
+               new Seccion { idSeccion = (int)seccionesId.Configuracion, Name = T["GeneralSettingsAjustesGenerales"], Image = "ico_conf_disc_blanco.svg", Orden = 1}
             };
             // Sections are shown in ascending Orden, so reload comes before settings.
             SeccionesFirstRow = new ObservableCollection<Seccion>(s.OrderBy(x => x.Orden));
@@ -263,7 +263,8 @@ namespace NordeZa.Features.Home
             try
             {
                 // After returning from a report, that one report is reloaded from the repository
-                // and put back at its old position, keeping the list order without a full reload.
+                // and put back at its old position, in the shown and the full list, keeping the
+                // list order without a full reload.
                 if (SelectedColeccion != null)
                 {
                     // Colecciones must be set here; a null list throws and is caught below.
@@ -271,6 +272,7 @@ namespace NordeZa.Features.Home
                     Report reportChanged = await ReportsRepository.Get(x => x.IdReport == SelectedColeccion.IdReport);
                     if (reportChanged != null)
                     {
+                        ColeccionesOrigin[ColeccionesOrigin.IndexOf(SelectedColeccion)] = reportChanged;
                         Colecciones.Remove(SelectedColeccion);
                         SelectedColeccion = reportChanged;
                         // If the selection had been filtered out, the index is -1 and Insert
@@ -305,10 +307,11 @@ namespace NordeZa.Features.Home
             // Clearing the filter first means the reloaded list is shown unfiltered.
             FilterListViewText = string.Empty;
             Colecciones?.Clear();
+            OnPropertyChanged(nameof(ItemsCount));
 
-            // The local list is rebuilt only when loading from the server reports success.
-            if (await LoadReports())
-                await LoadColecciones_Local();
+            // The local list is rebuilt whether or not loading from the server succeeds.
+            await LoadReports();
+            await LoadColecciones_Local();
         }
 
         private async Task LoadColecciones_Local()

@@ -220,12 +220,12 @@ namespace NordeZa.Features.Login
                 IsBusy = true;
                 if (string.IsNullOrEmpty(CurrentEmail))
                 {
-                    throw new ArgumentNullException(T[TraduccionesEnum.AllAppUsuarioIncompleto]);
+                    throw new ArgumentNullException(nameof(CurrentEmail), T[TraduccionesEnum.AllAppUsuarioIncompleto]);
                 }
 
                 if (string.IsNullOrEmpty(CurrentPwd))
                 {
-                    throw new ArgumentNullException(T[TraduccionesEnum.AllAppUsuarioPasswordIncorrecto]);
+                    throw new ArgumentNullException(nameof(CurrentPwd), T[TraduccionesEnum.AllAppUsuarioPasswordIncorrecto]);
                 }
 
                 usuario = await ComunicationService.NorneVik_LoginUsuario(CurrentEmail, CurrentPwd);
@@ -246,8 +246,8 @@ namespace NordeZa.Features.Login
                     {
                         if (usuario.IdUsuario == "offline")
                         {
-                            Usuario usuarioOff = await UsuariosRepository.Get(x => x.Mail == CurrentEmail && x.password == CurrentPwd);
-                            if (usuarioOff == null) throw new Exception(T["ErrorMsg_LoginOfflineError"]);
+                            Usuario usuarioOff = await UsuariosRepository.Get(x => x.Mail == CurrentEmail);
+                            if (usuarioOff == null || !AuxTools.CheckPassword(CurrentPwd, usuarioOff.password)) throw new Exception(T["ErrorMsg_LoginOfflineError"]);
                             usuario = usuarioOff;
                             usuario.Recordar = RecordarUsuario;
                             usuario.IsOnline = true; //preparamos el modo offline

@@ -62,7 +62,7 @@ namespace NordeZa.Features.SplashScreen
         /// <returns></returns>
         public override async Task OnAppearing(object parameter)
         {
-            await base.OnNavigatedAsync(parameter);
+            await base.OnAppearing(parameter);
             var pasoActual = "";
             var pasoactualOk = true;
 

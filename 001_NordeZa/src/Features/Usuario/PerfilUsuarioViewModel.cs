@@ -357,16 +357,13 @@ namespace NordeZa.Features.Usuario
                     try
                     {
                         await UsuariosRepository.Update(CurrentUsuario);
+                        await ShowDialog(T["AllAppInformacion"] ?? "", T["AllAppUsuarioActualizado"] ?? "", T["AllAppAceptar"] ?? "");
                     }
                     catch (Exception ex)
                     {
                         // The reason text joins a possibly null translation with the exception
                         // message.
                         await ShowDialog(T["AllAppIncidencia"] ?? "", T["AllAppMotivo"] + ": " + ex.Message, T["AllAppAceptar"] ?? "");
-                    }
-                    finally
-                    {
-                        await ShowDialog(T["AllAppInformacion"] ?? "", T["AllAppUsuarioActualizado"] ?? "", T["AllAppAceptar"] ?? "");
                     }
                 }
                 else

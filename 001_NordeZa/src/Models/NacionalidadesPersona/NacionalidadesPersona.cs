@@ -5,8 +5,7 @@ using NordeZa.Models.Base;
 namespace NordeZa.Models.NacionalidadesPersona
 {
     /// <summary>
-    /// Rows are keyed by the person's client id, so the primary key allows only one row per person;
-    /// inserting a second nationality for the same person clashes with the first row on the key.
+    /// Keyed by the client relation id, so one person can hold several nationality rows.
     /// </summary>
     [Table("NacionalidadesPersona")]
     public class NacionalidadesPersona : Entity
@@ -29,10 +28,7 @@ namespace NordeZa.Models.NacionalidadesPersona
         #endregion
         #region Propiedades
 
-        /// <summary>
-        /// Unlike NacionalidadesJugador, the key here is the person, not the relation id.
-        /// </summary>
-        [PrimaryKey, NotNull, Column("idPersonaCliente")]
+        [NotNull, Column("idPersonaCliente")]
         public string IdPersonaCliente
         {
             get { return idPersonaCliente; }
@@ -88,7 +84,7 @@ namespace NordeZa.Models.NacionalidadesPersona
             }
         }
 
-        [Column("idRelacionPersonaNacionalidadCliente")]
+        [PrimaryKey, Column("idRelacionPersonaNacionalidadCliente")]
         public string IdRelacionPersonaNacionalidadCliente
         {
             get { return idRelacionPersonaNacionalidadCliente; }

@@ -93,7 +93,8 @@ namespace NordeZa.Repository.Base
                     if (mapping.MappedType != tipoTabla)
                     {
                         db.BeginTransaction();
-                        await ActualizarEstructura(tipoTabla);
+                        if (!await ActualizarEstructura(tipoTabla))
+                            throw new Exception($"Fallo al actualizar la estructura de {tipoTabla.Name}");
                         db.Commit();
                     }
                 }
@@ -140,20 +141,9 @@ namespace NordeZa.Repository.Base
                     await Database.CreateTableAsync(tipoTabla, CreateFlags.None).ConfigureAwait(false);
 
                     //Pasar los datos actuales a la nueva tabla pero que solo existan los campos actuales.
-                    tablaBD_New.Columns.ToList().RemoveAll(x => tablaBD_Old.Columns.ToList().Exists(y => y.Name == x.Name));
-
-                    //Todos los campos de las 2 tablas
-                    if (tablaBD_Old.Columns.Count() < tablaBD_New.Columns.Count())
-                    {
-                        // The smaller column list is copied so that every name in the INSERT
-                        // exists on both sides; for example 5 old columns and 7 new ones copy the
-                        // 5 old ones.
-                        matchingColumns = tablaBD_Old.Columns;
-                    }
-                    else
-                    {
-                        matchingColumns = tablaBD_New.Columns;
-                    }
+                    // Only the columns on both sides are copied, so every name in the INSERT exists
+                    // in both tables.
+                    matchingColumns = tablaBD_New.Columns.Where(x => tablaBD_Old.Columns.Any(y => y.Name == x.Name)).ToArray();
 
                     var nombreColumn = "";
                     foreach (var col in matchingColumns)
@@ -228,21 +218,18 @@ namespace NordeZa.Repository.Base
                 //Borrar datos registros de la tabla
                 var mapping = Database.TableMappings.FirstOrDefault(x => x.MappedType.Equals(tipoTabla));
 
-                // The rows are deleted only when no mapping is registered yet for the type.
-                if (mapping == null)
+                // The mapping is registered first when the type has none yet.
+                db.BeginTransaction();
+
+                var dbMappings = Database.TableMappings.ToList();
+                mapping = await Database.GetMappingAsync(tipoTabla, CreateFlags.None);
+
+                if (mapping != null)
                 {
-                    db.BeginTransaction();
-
-                    var dbMappings = Database.TableMappings.ToList();
-                    mapping = await Database.GetMappingAsync(tipoTabla, CreateFlags.None);
-
-                    if (mapping != null)
-                    {
-                        await Database.ExecuteAsync($"DELETE FROM {mapping.TableName}");
-                    }
-
-                    db.Commit();
+                    await Database.ExecuteAsync($"DELETE FROM {mapping.TableName}");
                 }
+
+                db.Commit();
             }
             catch (Exception e)
             {

@@ -49,7 +49,10 @@ namespace NordeZa.Services.Comunication
                 if (login?.status == Constants.DorbenixSOAPStatus_ok && login.data?.user != null)
                 {
                     var usuario = login.data.user.MapToModel();
-                    usuario.password = loginPwd;
+                    // the services take the password itself, which the device keeps in its secure storage;
+                    // the database keeps only its hash, for signing in offline
+                    await SecureStorage.SetAsync(usuario.Mail, loginPwd);
+                    usuario.password = AuxTools.HashPassword(loginPwd);
                     return usuario;
                 }
                 // A refused sign-in is shown to the user here; the caller only goes on with a user.
@@ -94,7 +97,7 @@ namespace NordeZa.Services.Comunication
                 {
                     return null;
                 }
-                var peticion = new { credentials = Credenciales(currentUsr), filter = filtros };
+                var peticion = new { credentials = await Credenciales(currentUsr), filter = filtros };
                 var respuesta = JObject.Parse(await PostJson(Constants.CyveTro_Url + "?action=reports", peticion));
                 if ((string)respuesta["status"] != Constants.DorbenixSOAPStatus_ok)
                 {
@@ -118,7 +121,7 @@ namespace NordeZa.Services.Comunication
                 {
                     return null;
                 }
-                var peticion = new { credentials = Credenciales(currentUsr), filter = new SlidesFilter { report = filtro } };
+                var peticion = new { credentials = await Credenciales(currentUsr), filter = new SlidesFilter { report = filtro } };
                 var respuesta = JsonConvert.DeserializeObject<ReturnSlidesList>(await PostJson(Constants.CyveTro_Url + "?action=slides", peticion));
                 if (respuesta?.status != Constants.DorbenixSOAPStatus_ok)
                 {
@@ -229,9 +232,9 @@ namespace NordeZa.Services.Comunication
             }
         }
 
-        private static api_credentials Credenciales(Usuario usuario)
+        private static async Task<api_credentials> Credenciales(Usuario usuario)
         {
-            return new api_credentials { user = usuario.Mail, password = usuario.password, caller = "NordeZa" };
+            return new api_credentials { user = usuario.Mail, password = await SecureStorage.GetAsync(usuario.Mail), caller = "NordeZa" };
         }
 
         private static async Task<string> PostJson(string url, object cuerpo)

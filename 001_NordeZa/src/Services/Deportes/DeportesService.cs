@@ -61,7 +61,7 @@ namespace NordeZa.Services.Deportes
             List<object> oResult = new List<object>();
             if (accessType == NetworkAccess.Internet)
             {
-                string pars = string.Format("?usuario={0}&plataforma={1}&pass={2}", email, "ED", AuxTools.Encriptar(pwd, true, "ENCRYPTION_KEY"));
+                string pars = string.Format("?usuario={0}&plataforma={1}&pass={2}", Uri.EscapeDataString(email), "ED", Uri.EscapeDataString(AuxTools.Encriptar(pwd, true, "ENCRYPTION_KEY")));
                 Uri uri = new Uri(_constantesUrl.ComprobarUsuario + pars);
 
                 try
@@ -110,7 +110,7 @@ namespace NordeZa.Services.Deportes
                 {
                     //Preparamos los parámetros asociados a la petición
                     string pars = "?idUsuario={0}&ultimaActualizacion={1}&token={2}";
-                    pars = string.Format(pars, idUsuario, new DateTime(2000, 1, 1, 1, 1, 1).ToUniversalTime().ToString(), token);
+                    pars = string.Format(pars, idUsuario, Uri.EscapeDataString(new DateTime(2000, 1, 1, 1, 1, 1).ToUniversalTime().ToString()), token);
                     Uri uri = new Uri(_constantesUrl.RecuperarUsuario + pars);
 
                     try
@@ -199,7 +199,7 @@ namespace NordeZa.Services.Deportes
                 //Preparamos los parámetros asociados a la petición.
                 string content = JsonConvert.SerializeObject(dto);
 
-                string pars = "?datosDispositivo=" + content;
+                string pars = "?datosDispositivo=" + Uri.EscapeDataString(content);
 
                 Uri uri = new Uri(_constantesUrl.CrearDispositivo + pars);
 
@@ -321,9 +321,9 @@ namespace NordeZa.Services.Deportes
                 string content2 = JsonConvert.SerializeObject(file);
 
                 //Preparamos los parámetros asociados a la petición. 
-                string pars = "?datosPdf=" + content2;
+                string pars = content2;
                 pars = pars.Substring(0, pars.Length - 1);
-                pars = pars + ",\"token\":\"" + token + "\"}";
+                pars = "?datosPdf=" + Uri.EscapeDataString(pars + ",\"token\":\"" + token + "\"}");
 
                 Uri uri = new Uri(_constantesUrl.PruebaFicheros + pars);
 

@@ -20,8 +20,8 @@ namespace NordeZa.Services.FileDownload
             {
                 using (HttpClient client = new HttpClient())
                 {
-                    var s = await client.GetStreamAsync(fileUrl);
                     // File.Create truncates an existing file before writing.
+                    using (var s = await client.GetStreamAsync(fileUrl))
                     using (var fs = File.Create(downloadedFilePath))
                     {
                         await s.CopyToAsync(fs);

@@ -177,13 +177,15 @@ namespace NordeZa.Services.Navigation
 
         public async Task PushPopupAsync<TViewModel>(object args = null) where TViewModel : class, IViewModelBase
         {
-            // Only one popup at a time: a request while any popup is open is silently dropped, and
-            // the check precedes the lock.
+            // Only one popup at a time: a request while any popup is open is silently dropped; the
+            // check is made again once the lock is held, as an earlier request may have pushed one.
             if (PopupNavigation.Instance.PopupStack.Count == 0)
             {
                 try
                 {
                     await _lock.WaitAsync();
+                    if (PopupNavigation.Instance.PopupStack.Count > 0)
+                        return;
 
                     // If the resolved page is not a PopupPage, page is null and the exception is
                     // reported by the catch.
@@ -223,8 +225,10 @@ namespace NordeZa.Services.Navigation
                 await Task.WhenAll(new List<Task> { PopupNavigation.Instance.PopAllAsync(true) });
                 if (args != null)
                 {
-                    // lastPage is read but not used.
+                    // The page under the popups gets the args.
                     var lastPage = Navigation.NavigationStack.Last();
+                    if (lastPage.BindingContext is IViewModelBase viewModelBase)
+                        await viewModelBase.OnNavigatedAsync(args);
                 }
             }
         }

@@ -41,22 +41,26 @@ namespace NordeZa.Droid.Services.Save
             // Mkdir returns false when the folder already exists, and the file is still created
             // inside it.
             myFile.Mkdir();
-            Java.IO.File file = new Java.IO.File(myFile, Guid.NewGuid().ToString() + ".pdf");
+            Java.IO.File file = new Java.IO.File(myFile, fileName);
             if (file.Exists())
                 file.Delete();
+            Java.IO.FileOutputStream outs = null;
             try
             {
-                Java.IO.FileOutputStream outs = new Java.IO.FileOutputStream(file);
+                outs = new Java.IO.FileOutputStream(file);
                 outs.Write(stream.ToArray());
 
                 outs.Flush();
-                outs.Close();
             }
             catch (Exception e)
             {
-                // Exceptions stop here, so the returned task completes normally even when the
-                // write fails.
+                // The failure reaches the caller, as no file was saved.
                 exception = e.ToString();
+                throw;
+            }
+            finally
+            {
+                outs?.Close();
             }
         }
 

@@ -44,6 +44,7 @@ namespace NordeZa.Droid.Services.Video
                     retriever.SetDataSource(filename);
                     // GetFrameAtTime takes microseconds, so a position of 1.5 s becomes 1,500,000.
                     Bitmap bitmap = retriever.GetFrameAtTime(Convert.ToInt64(videoPosition.TotalMilliseconds * 1000));
+                    retriever.Release();
                     var scaledBitmap = Bitmap.CreateScaledBitmap(bitmap, imgAncho, imgAlto, false);
 
                     if (scaledBitmap != null)
@@ -58,10 +59,11 @@ namespace NordeZa.Droid.Services.Video
                             Directory.CreateDirectory(path);
                         }
                         // Each call gets a new GUID name, so earlier frames are never overwritten.
-                        string filePath = System.IO.Path.Combine(path, string.Format("{0}.jpg", Guid.NewGuid()));
+                        string filePath = System.IO.Path.Combine(path, string.Format("{0}.png", Guid.NewGuid()));
                         Java.IO.File file = new Java.IO.File(filePath);
                         Java.IO.FileOutputStream outStream = new Java.IO.FileOutputStream(filePath, true);
                         await outStream.WriteAsync(bitmapData);
+                        outStream.Close();
                         imgPath = filePath;
                     }
                 }
@@ -89,9 +91,11 @@ namespace NordeZa.Droid.Services.Video
                 var retriever = new MediaMetadataRetriever();
                 retriever.SetDataSource(filename);
                 Bitmap bitmap = retriever.GetFrameAtTime(Convert.ToInt64(videoPosition.TotalMilliseconds * 1000));
+                retriever.Release();
 
                 if (bitmap != null)
                 {
+                    bitmap = Bitmap.CreateScaledBitmap(bitmap, imgAncho, imgAlto, false);
                     MemoryStream stream = new MemoryStream();
                     bitmap.Compress(Bitmap.CompressFormat.Png, 0, stream);
                     // Rewind after Compress so the copy reads from the start. The result is also

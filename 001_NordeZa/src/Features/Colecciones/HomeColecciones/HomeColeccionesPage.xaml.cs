@@ -33,14 +33,14 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
             vm.pgModulo = this;
         }
 
-        public void RefrescarPagina()
+        public async void RefrescarPagina()
         {
             ElementosList.RefreshView();
             ElementosList.RefreshListViewItem(-1, -1);
             // Padding is set to 0 and then back to 5, so the value changes and a new layout pass
             // follows. The final padding is always 5.
             ElementosList.Padding = 0;
-            Task.Delay(100);
+            await Task.Delay(100);
             ElementosList.Padding = 5;
             this.ForceLayout();
         }

@@ -242,7 +242,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
         void CambiarSeleccion(bool isChecked)
         {
                 // Coger un booleano que informe si la diapo esta generada o no                
-                Elementos.Where(e => e.MediaGenerated).ForEach(x => x.IsSelected = isChecked);
+                Elementos?.Where(e => e.MediaGenerated).ForEach(x => x.IsSelected = isChecked);
         }
 
         #endregion

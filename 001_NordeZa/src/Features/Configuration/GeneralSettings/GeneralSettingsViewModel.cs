@@ -67,6 +67,8 @@ namespace NordeZa.Features.Configuration.GeneralSettings
         private string _selectedLanguage;
         private string _languageFlag;
         private bool _modoVistaItems;
+        private bool _refrescoTareasActivo;
+        private bool _timerTareas;
         private ObservableCollection<BackWork> _listaBackWorks;
         private BackWork _selectedBackWork;
 
@@ -313,6 +315,13 @@ namespace NordeZa.Features.Configuration.GeneralSettings
         public override async Task OnAppearing(object parameter)
         {
             await base.OnAppearing(parameter);
+            IniciarRefrescoTareas();
+        }
+
+        public override Task OnDissapering(object parameter)
+        {
+            _refrescoTareasActivo = false;
+            return base.OnDissapering(parameter);
         }
 
         /***************************************************************************/
@@ -329,17 +338,29 @@ namespace NordeZa.Features.Configuration.GeneralSettings
             // Raised after the user is loaded, since the getter reads CurrentUsuario.
             RaiseOnPropertyChanged(nameof(ModoVistaItems));
             await RefrescarTareas();
-            // The timer runs again as long as the callback returns true, and RefrescarTareasAsync
-            // always does, so refreshes every five seconds never stop, and each navigation starts
-            // another timer.
-            Device.StartTimer(TimeSpan.FromSeconds(5), RefrescarTareasAsync);
+            IniciarRefrescoTareas();
+        }
+
+        /// <summary>
+        /// The work list is refreshed every five seconds while the page is shown, by one timer only.
+        /// </summary>
+        private void IniciarRefrescoTareas()
+        {
+            _refrescoTareasActivo = true;
+            if (!_timerTareas)
+            {
+                _timerTareas = true;
+                Device.StartTimer(TimeSpan.FromSeconds(5), RefrescarTareasAsync);
+            }
         }
 
         private bool RefrescarTareasAsync()
         {
-            // Runs the refresh off the timer thread without waiting, so a slow read can overlap
-            // with the next tick.
-            Task.Factory.StartNew((Func<Task>)RefrescarTareas);
+            // The timer ends once the page is gone.
+            if (!_refrescoTareasActivo)
+                return _timerTareas = false;
+            // The refresh sets the bound list, so it runs on the main thread.
+            Device.BeginInvokeOnMainThread(async () => await RefrescarTareas());
             return true;
         }
 

@@ -109,7 +109,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                 MediaManager.MediaItemFinished -= MMedia_Finished;
 
                 // Detach the view from the layout before disposing it, so the layout never holds a
-                // disposed view.
+                // disposed view, and let go of it, so the next play creates a new one.
                 if (vm.MediaManagerVideoView is not null)
                 {
                     contentVideo.Children.Remove(vm.MediaManagerVideoView);
@@ -119,6 +119,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                         // error notification as other teardown failures.
                         throw new Exception("VideoView dispose failure");
                     }
+                    vm.MediaManagerVideoView = null;
                 }
             }
             catch (Exception e)
@@ -215,31 +216,30 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             {
                 if (vm != null)
                 {
-                    if (!string.IsNullOrEmpty(vm.VideoSource))
+                    // A video view is created only when no child of contentVideo is visible.
+                    // This prevents stacking a second view on repeat taps.
+                    if (!string.IsNullOrEmpty(vm.VideoSource) && !contentVideo.Children.Any(x => x.IsVisible == true))
                     {
-                        // A video view is created only when no child of contentVideo is visible.
-                        // This prevents stacking a second view on repeat taps.
-                        if (!contentVideo.Children.Any(x => x.IsVisible == true))
-                        {
-                            AddVideoControl(null);
+                        AddVideoControl(null);
 
-                            await SetSourceAndPlay();
-                        }
+                        await SetSourceAndPlay();
                     }
-
-                    // This runs after a fresh SetSourceAndPlay too, so the state at that moment
-                    // decides whether this tap plays or pauses. States such as Loading or
+                    // A fresh SetSourceAndPlay has started playback already, so only a tap on a
+                    // video that is there plays or pauses it. States such as Loading or
                     // Buffering leave playback alone.
-                    switch (MediaManager.State)
+                    else
                     {
-                        case MediaPlayerState.Paused or MediaPlayerState.Stopped:
-                            await MediaManager.Play();
-                            break;
-                        case MediaPlayerState.Playing:
-                            await MediaManager.Pause();
-                            break;
-                        default:
-                            break;
+                        switch (MediaManager.State)
+                        {
+                            case MediaPlayerState.Paused or MediaPlayerState.Stopped:
+                                await MediaManager.Play();
+                                break;
+                            case MediaPlayerState.Playing:
+                                await MediaManager.Pause();
+                                break;
+                            default:
+                                break;
+                        }
                     }
                 }
                 // Timers start on every tap, whether the tap played or paused.
@@ -430,8 +430,12 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             // next tap starts from the beginning.
             MediaManager.Stop();
             MediaManager.SeekToStart();
-            BigPlayButton.IsVisible = true;
-            BigPlayButton.IsEnabled = true;
+            // The player may report the end off the main thread; the button is changed on it.
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                BigPlayButton.IsVisible = true;
+                BigPlayButton.IsEnabled = true;
+            });
         }
 
         void FullScreen(object sender, EventArgs args)
@@ -532,6 +536,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             var vm = BindingContext as ElementsPlayerViewModel;
             if (!vm.FullScreenDisabled)
             {
+                vm.FullScreenDisabled = true;
                 HideFullScreen();
             }
         }

@@ -455,8 +455,8 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             _timer.Start();            
 
             // The interval asks for 1 ms, so in practice it fires as often as the platform allows.
-            // The loop repeats while _timer is running, and only OnDissapering stops _timer in
-            // this class. Each tick queues ActualizarTiempos on the main thread because it sets
+            // The loop repeats while _timer is running; PauseTimer and OnDissapering stop _timer,
+            // and the next StartTimer starts a new loop. Each tick queues ActualizarTiempos on the main thread because it sets
             // bound properties.
             Device.StartTimer(TimeSpan.FromMilliseconds(1), () =>
             {
@@ -472,7 +472,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
 
         /// <summary>
         /// Refreshes the time label from the player position, or from the stopwatch when IsLive is
-        /// set. In normal mode it pauses once the position equals VideoDuration.
+        /// set. In normal mode it pauses once the position reaches VideoDuration.
         /// </summary>
         private async Task ActualizarTiempos()
         {
@@ -499,9 +499,9 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                         _sliderTimer.Start();
                     }
 
-                    // This is an exact comparison in milliseconds. The pause branch runs only when
-                    // the position matches VideoDuration to the millisecond.
-                    if (position2 != VideoDuration)
+                    // The pause branch runs once the position reaches VideoDuration; while the
+                    // duration is not known yet (1) it does not.
+                    if (VideoDuration <= 1 || position2 < VideoDuration)
                     {
                         TimerValue = formattedTime;
                         if (!_timerAux.IsRunning)
@@ -522,7 +522,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
 
         /// <summary>
         /// Clears the running flags and IsLive, then stops and resets _timerAux and _sliderTimer on
-        /// the main thread. _timer is left running, so the tick loop continues.
+        /// the main thread, and stops _timer, so the tick loop ends.
         /// </summary>
         private void PauseTimer()
         {
@@ -536,6 +536,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
 
                 _sliderTimer.Stop();
                 _sliderTimer.Reset();
+                _timer.Stop();
             });
         }
 
