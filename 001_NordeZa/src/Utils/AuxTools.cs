@@ -441,7 +441,7 @@ namespace NordeZa.Utils
         /// </summary>
         public static bool CheckPassword(string password, string hash)
         {
-            return !string.IsNullOrEmpty(password) && hash != null && hash.Contains(":") && HashPassword(password, hash.Split(':')[0]) == hash;
+            return hash != null && hash.Contains(":") && HashPassword(password, hash.Split(':')[0]) == hash;
         }
 
         public static string WhoAmI([CallerMemberName] string myself = "")
