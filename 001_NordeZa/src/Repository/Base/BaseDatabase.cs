@@ -216,13 +216,11 @@ namespace NordeZa.Repository.Base
             try
             {
                 //Borrar datos registros de la tabla
-                var mapping = Database.TableMappings.FirstOrDefault(x => x.MappedType.Equals(tipoTabla));
-
-                // The mapping is registered first when the type has none yet.
                 db.BeginTransaction();
 
                 var dbMappings = Database.TableMappings.ToList();
-                mapping = await Database.GetMappingAsync(tipoTabla, CreateFlags.None);
+                // The mapping is registered first when the type has none yet.
+                var mapping = await Database.GetMappingAsync(tipoTabla, CreateFlags.None);
 
                 if (mapping != null)
                 {

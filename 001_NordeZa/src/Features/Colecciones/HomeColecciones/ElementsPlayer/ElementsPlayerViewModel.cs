@@ -456,8 +456,8 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
 
             // The interval asks for 1 ms, so in practice it fires as often as the platform allows.
             // The loop repeats while _timer is running; PauseTimer and OnDissapering stop _timer,
-            // and the next StartTimer starts a new loop. Each tick queues ActualizarTiempos on the main thread because it sets
-            // bound properties.
+            // and the next StartTimer starts a new loop. Each tick queues ActualizarTiempos on the
+            // main thread because it sets bound properties.
             Device.StartTimer(TimeSpan.FromMilliseconds(1), () =>
             {
                 Device.BeginInvokeOnMainThread(async () =>
