@@ -35,7 +35,7 @@ namespace NordeZa.Features.Home
 
         private ObservableCollection<Report> ColeccionesOrigin;
         private ObservableCollection<Report> _colecciones;
-        private Report amc;
+        private Report _selectedColeccion;
         private string _filterListViewText;
         private int _modoVistaItems;
 
@@ -48,11 +48,11 @@ namespace NordeZa.Features.Home
                 // unset one read as 0, is covered by the switch.
                 switch (Preferences.Get("EntornoID", 0))
                 {
-                    case 0:
+                    case Constants.kiEnumClienteZENLALIA:
                         imgStr = "logo_ZENLALIA_blanco.svg";
                         break;
 
-                    case 1:
+                    case Constants.kiEnumClienteALTAVEL:
                         imgStr = "logo_fibaball.svg";
                         break;
 
@@ -82,13 +82,13 @@ namespace NordeZa.Features.Home
         }
         public Report SelectedColeccion
         {
-            get => amc;
+            get => _selectedColeccion;
             set
             {
-                if (Equals(amc, value))
+                if (Equals(_selectedColeccion, value))
                     return;
 
-                amc = value;
+                _selectedColeccion = value;
                 OnPropertyChanged(nameof(SelectedColeccion));
             }
         }
@@ -131,7 +131,7 @@ namespace NordeZa.Features.Home
             get
             {
                 // Defaults to 1 when there is no user or the user's mode is NONE.
-                _modoVistaItems = 1;
+                _modoVistaItems = (int)ViewItemsMode.Lista;
 
                 if ((CurrentUsuario != null) && (CurrentUsuario.ModoVistaItems != ViewItemsMode.Indefinido))
                 {
@@ -191,13 +191,13 @@ namespace NordeZa.Features.Home
         /// </summary>
         private void LoadSecciones()
         {
-            ObservableCollection<Seccion> s = new ObservableCollection<Seccion>()
+            ObservableCollection<Seccion> secciones = new ObservableCollection<Seccion>()
             {
                new Seccion { idSeccion = (int)seccionesId.Recargar, Name = T["HomePageUsuario"], Image = "ico_refresh_activo.svg", Orden = 0},
                new Seccion { idSeccion = (int)seccionesId.Configuracion, Name = T["GeneralSettingsAjustesGenerales"], Image = "ico_conf_disc_blanco.svg", Orden = 1}
             };
             // Sections are shown in ascending Orden, so reload comes before settings.
-            SeccionesFirstRow = new ObservableCollection<Seccion>(s.OrderBy(x => x.Orden));
+            SeccionesFirstRow = new ObservableCollection<Seccion>(secciones.OrderBy(x => x.Orden));
         }
 
         /// <summary>
@@ -323,12 +323,12 @@ namespace NordeZa.Features.Home
                 Colecciones = null;
                 // Needs CurrentUsuario; if it is null the query throws and the error is only
                 // reported.
-                List<Report> r = await ReportsRepository.Get<Report>(rpt => rpt.IdUserReport == CurrentUsuario.IdUsuario, null);
+                List<Report> reports = await ReportsRepository.Get<Report>(rpt => rpt.IdUserReport == CurrentUsuario.IdUsuario, null);
 
-                if (r != null && r.Any())
+                if (reports != null && reports.Any())
                 {
                     // The full list is kept newest first; filtered lists keep this order.
-                    ColeccionesOrigin = new ObservableCollection<Report>(r.OrderByDescending(x => x.DateCreated));
+                    ColeccionesOrigin = new ObservableCollection<Report>(reports.OrderByDescending(x => x.DateCreated));
 
                     FilterListViewText = "";
                     // Called explicitly because setting the same empty text does not trigger

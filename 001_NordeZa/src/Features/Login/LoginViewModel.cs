@@ -34,24 +34,23 @@ namespace NordeZa.Features.Login
         {
             get
             {
-                string ImagenLogo = "";
-                int EntornoID = Preferences.Get("EntornoID", 0);
+                string imagenLogo = "";
 
-                switch (EntornoID)
+                switch (Preferences.Get("EntornoID", 0))
                 {
-                    case 0:
-                        ImagenLogo = "logo_ACB_blanco.svg";
+                    case Constants.kiEnumClienteZENLALIA:
+                        imagenLogo = "logo_ACB_blanco.svg";
                         break;
 
-                    case 1:
-                        ImagenLogo = "logo_fiba.svg";
+                    case Constants.kiEnumClienteALTAVEL:
+                        imagenLogo = "logo_fiba.svg";
                         break;
 
                     default:
-                        ImagenLogo = "logo_DORBENIX_home_blanco.svg";
+                        imagenLogo = "logo_DORBENIX_home_blanco.svg";
                         break;
                 }
-                return ImagenLogo;
+                return imagenLogo;
             }
         }
         public string CurrentEmail
@@ -61,7 +60,7 @@ namespace NordeZa.Features.Login
             {
                 if (string.Equals(_currentEmail, value, StringComparison.Ordinal)) return;
                 _currentEmail = value;
-                OnChange(Prefs.CurrentEmail);
+                OnChange(PropertyNames.CurrentEmail);
                 RaiseOnPropertyChanged();
             }
         }
@@ -73,7 +72,7 @@ namespace NordeZa.Features.Login
             {
                 if (string.Equals(_currentPwd, value, StringComparison.Ordinal)) return;
                 _currentPwd = value;
-                OnChange(Prefs.CurrentPwd);
+                OnChange(PropertyNames.CurrentPwd);
                 RaiseOnPropertyChanged();
             }
         }
@@ -87,7 +86,7 @@ namespace NordeZa.Features.Login
                     return;
 
                 _recordarUsuario = value;
-                OnChange(Prefs.RecordarUsuario);
+                OnChange(PropertyNames.RecordarUsuario);
             }
         }
 
@@ -100,7 +99,7 @@ namespace NordeZa.Features.Login
                     return;
 
                 _userChecked = value;
-                OnChange(Prefs.UserChecked);
+                OnChange(PropertyNames.UserChecked);
                 RaiseOnPropertyChanged();
             }
         }
@@ -115,7 +114,7 @@ namespace NordeZa.Features.Login
             {
                 if (string.Equals(_recordarUsuarioMsg, value, StringComparison.Ordinal)) return;
                 _recordarUsuarioMsg = value;
-                OnChange(Prefs.RecordarUsuarioMsg);
+                OnChange(PropertyNames.RecordarUsuarioMsg);
                 RaiseOnPropertyChanged();
             }
         }
@@ -130,7 +129,7 @@ namespace NordeZa.Features.Login
             {
                 if (string.Equals(_recuperarPasswordMsg, value, StringComparison.Ordinal)) return;
                 _recuperarPasswordMsg = value;
-                OnChange(Prefs.RecuperarPasswordMsg);
+                OnChange(PropertyNames.RecuperarPasswordMsg);
                 RaiseOnPropertyChanged();
             }
         }
@@ -318,10 +317,10 @@ namespace NordeZa.Features.Login
             switch (company.ToUpper())
             {
                 case "ACB":
-                    Preferences.Set("EntornoID", 0);
+                    Preferences.Set("EntornoID", Constants.kiEnumClienteZENLALIA);
                     break;
                 case "FIBA":
-                    Preferences.Set("EntornoID", 1);
+                    Preferences.Set("EntornoID", Constants.kiEnumClienteALTAVEL);
                     break;
                 default:
                     Preferences.Set("EntornoID", -1);
@@ -339,7 +338,7 @@ namespace NordeZa.Features.Login
             RaiseOnPropertyChanged(propertyName);
         }
 
-        private static class Prefs
+        private static class PropertyNames
         {
             public const string CurrentEmail = nameof(CurrentEmail);
             public const string CurrentPwd = nameof(CurrentPwd);

@@ -24,10 +24,10 @@ namespace NordeZa.Features.SplashScreen
                 // other than 0 or 1 falls to the default case.
                 switch (Preferences.Get("EntornoID", 0))
                 {
-                    case 0:
+                    case Constants.kiEnumClienteZENLALIA:
                         imagen = "logo_ZENLALIA_blanco.svg";
                         break;
-                    case 1:
+                    case Constants.kiEnumClienteALTAVEL:
                         imagen = "logo_altavel.svg";
                         break;
                     default:  // otros

@@ -18,9 +18,6 @@ namespace NordeZa.Features.Usuario
         {
             // Keeps BasePage's own appearing behaviour running.
             base.OnAppearing();
-
-            var vm = BindingContext;
-
         }
 
     }

@@ -318,8 +318,7 @@ namespace NordeZa.Features.Usuario
         /// </summary>
         protected bool IsDateTime(string text)
         {
-            DateTime dt;
-            return DateTime.TryParseExact(text, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt);
+            return DateTime.TryParseExact(text, "dd/MM/yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out _);
         }
 
         async Task LoadCurrentUsuario()

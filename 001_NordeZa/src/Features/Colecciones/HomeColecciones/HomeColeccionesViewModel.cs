@@ -94,7 +94,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
             get {
                 // Defaults to 1 when there is no current user. The value is read again on every
                 // get.
-                _modoVistaItems = 1;
+                _modoVistaItems = (int)Enums.ViewItemsMode.Lista;
                 if (CurrentUsuario != null)
                     _modoVistaItems = (int)CurrentUsuario.ModoVistaItems;
                 return _modoVistaItems;
