@@ -18,7 +18,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
         /// <summary>
         /// Este método carga el template del listview
         /// </summary>
-        public DataTemplate LoadDataTemplate
+        public DataTemplate SlideTemplate
         {
             // Each read of this property returns a new DataTemplate instance.
             get
@@ -111,7 +111,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
                         HorizontalOptions = LayoutOptions.EndAndExpand
                     };
 
-                    var lblSize = new Label()
+                    var lblMediaItems = new Label()
                     {
                         VerticalOptions = LayoutOptions.Center,
                         HorizontalOptions = LayoutOptions.Center,
@@ -120,17 +120,17 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
                         Text = "Media items:"
                     };
 
-                    var labelFSize = new Label()
+                    var labelMediaCount = new Label()
                     {
                         VerticalOptions = LayoutOptions.Center,
                         Style = (Style)App.Current.Resources["LabelDefaultStyle"],
                         FontSize = (double)App.Current.Resources["FontSmall"],
                     };
                     // Shows the number of entries in the item's ListMedia.
-                    labelFSize.SetBinding(Label.TextProperty, "ListMedia.Count");
+                    labelMediaCount.SetBinding(Label.TextProperty, "ListMedia.Count");
 
-                    stackMedia.Children.Add(lblSize);
-                    stackMedia.Children.Add(labelFSize);
+                    stackMedia.Children.Add(lblMediaItems);
+                    stackMedia.Children.Add(labelMediaCount);
 
 
                     // EndAndExpand keeps the status and duration line at the bottom of the card.
@@ -209,7 +209,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
                             }
                     });
 
-                    var labelSize = new Label()
+                    var labelDuration = new Label()
                     {
                         Padding = 0.0f,
                         VerticalTextAlignment = TextAlignment.Center,
@@ -219,9 +219,9 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
                     };
                     // Duration is shown on its own. The following label adds a separate "s" unit,
                     // so a Duration of 90 displays as 90 and s side by side.
-                    labelSize.SetBinding(Label.TextProperty, "Duration");
+                    labelDuration.SetBinding(Label.TextProperty, "Duration");
 
-                    var labelNumItemds = new Label()
+                    var labelSegundos = new Label()
                     {
                         Style = (Style)App.Current.Resources["LabelDefaultStyle"],
                         FontSize = (double)App.Current.Resources["FontSmall"],
@@ -230,8 +230,8 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
 
 
                     stackNumInfo.Children.Add(labelInfo);
-                    stackNumInfo.Children.Add(labelSize);
-                    stackNumInfo.Children.Add(labelNumItemds);
+                    stackNumInfo.Children.Add(labelDuration);
+                    stackNumInfo.Children.Add(labelSegundos);
 
                     // Order gives the card's layout from top to bottom: the tick box and title,
                     // then the media count, then the status and duration.

@@ -335,7 +335,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
             internal HomeColeccionesPage root;
             internal object[] parentValues;
 
-            internal object LoadDataTemplate() => root.LoadDataTemplate.CreateContent();
+            internal object LoadDataTemplate() => root.SlideTemplate.CreateContent();
         }
 
         private sealed class SelectedItemTemplateLoader
@@ -343,7 +343,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
             internal HomeColeccionesPage root;
             internal object[] parentValues;
 
-            internal object LoadDataTemplate() => root.LoadDataTemplate.CreateContent();
+            internal object LoadDataTemplate() => root.SlideTemplate.CreateContent();
         }
 
         private sealed class SectionTemplateLoader

@@ -156,8 +156,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
                     {
                         var slideSel = parameter as Slide;
                         // Obtenemos el report correspondiente:
-                        var _report = await ReportsRepository.Get(x => x.IdReport == slideSel.IdReport);
-                        CurrentReport = _report;
+                        CurrentReport = await ReportsRepository.Get(x => x.IdReport == slideSel.IdReport);
                         SelectedElemento = slideSel;
                     }                       
                 }
@@ -190,8 +189,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
                     foreach (var slide in slidesList)
                     {
                         // De cada diapositiva (slide) recuperamos el objeto SlideMedia:
-                        var _listMedia = await SlidesMediaRepository.Get<SlideMedia>(x => x.IdSlide == slide.IdSlide);
-                        slide.ListMedia = _listMedia;
+                        slide.ListMedia = await SlidesMediaRepository.Get<SlideMedia>(x => x.IdSlide == slide.IdSlide);
                     }
 
                     // Asignar directamente la lista:
@@ -305,8 +303,6 @@ namespace NordeZa.Features.Colecciones.HomeColecciones
 
         void LoadSecciones()
         {
-            // entornoId is read but not used by the sections built below.
-            var entornoId = Preferences.Get("EntornoID", 0);
             var secciones = new ObservableCollection<Seccion>()
             {
                 new Seccion()

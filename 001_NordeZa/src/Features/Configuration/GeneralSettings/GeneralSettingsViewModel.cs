@@ -68,7 +68,7 @@ namespace NordeZa.Features.Configuration.GeneralSettings
         private string _languageFlag;
         private bool _modoVistaItems;
         private bool _refrescoTareasActivo;
-        private bool _timerTareas;
+        private bool _timerTareasIniciado;
         private ObservableCollection<BackWork> _listaBackWorks;
         private BackWork _selectedBackWork;
 
@@ -87,10 +87,10 @@ namespace NordeZa.Features.Configuration.GeneralSettings
                 // so no logo is shown.
                 switch (Preferences.Get("EntornoID", 0))
                 {
-                    case 0:
+                    case Constants.kiEnumClienteZENLALIA:
                         url = "logo_ZENLALIA_blanco.svg";
                         break;
-                    case 1:
+                    case Constants.kiEnumClienteALTAVEL:
                         url = "logo_altavel.svg";
                         break;
                     default:
@@ -215,8 +215,7 @@ namespace NordeZa.Features.Configuration.GeneralSettings
                 string currentLanguage = this.Languages.Where(x => x.Value == SelectedLanguage).Select(x => x.Key).FirstOrDefault();
 
                 // A null key finds no flag, so LanguageFlag becomes null.
-                var flag = this.IconFlagsPath.Where(x => x.Key == currentLanguage).Select(x => x.Value).FirstOrDefault();
-                LanguageFlag = flag;
+                LanguageFlag = this.IconFlagsPath.Where(x => x.Key == currentLanguage).Select(x => x.Value).FirstOrDefault();
 
                 //Si el idioma es diferente
                 if (currentAppLanguage != currentLanguage)
@@ -347,18 +346,18 @@ namespace NordeZa.Features.Configuration.GeneralSettings
         private void IniciarRefrescoTareas()
         {
             _refrescoTareasActivo = true;
-            if (!_timerTareas)
+            if (!_timerTareasIniciado)
             {
-                _timerTareas = true;
-                Device.StartTimer(TimeSpan.FromSeconds(5), RefrescarTareasAsync);
+                _timerTareasIniciado = true;
+                Device.StartTimer(TimeSpan.FromSeconds(5), RefrescarTareasTick);
             }
         }
 
-        private bool RefrescarTareasAsync()
+        private bool RefrescarTareasTick()
         {
             // The timer ends once the page is gone.
             if (!_refrescoTareasActivo)
-                return _timerTareas = false;
+                return _timerTareasIniciado = false;
             // The refresh sets the bound list, so it runs on the main thread.
             Device.BeginInvokeOnMainThread(async () => await RefrescarTareas());
             return true;

@@ -47,7 +47,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                 // SelectSectionCommand.
                 var stackLayout = new global::Xamarin.Forms.StackLayout();
 
-                ((global::Xamarin.Forms.StackLayout)stackLayout).SetBinding
+                stackLayout.SetBinding
                 (global::Xamarin.CommunityToolkit.Effects.TouchEffect.CommandProperty, new global::Xamarin.Forms.Binding
                 {
                     // Source is the page element, so the command comes from the page's view model
@@ -56,35 +56,35 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                     Path = "BindingContext.SelectSectionCommand"
                 });
                 
-                ((global::Xamarin.Forms.StackLayout)stackLayout).SetBinding
+                stackLayout.SetBinding
                 (global::Xamarin.CommunityToolkit.Effects.TouchEffect.CommandParameterProperty, new global::Xamarin.Forms.Binding
                 {
                     // "." passes the whole section item as the command parameter.
                     Path = "."
                 });
                 
-                ((global::Xamarin.Forms.StackLayout)stackLayout).SetValue(global::Xamarin.Forms.View.MarginProperty, 
+                stackLayout.SetValue(global::Xamarin.Forms.View.MarginProperty, 
                     new Thickness(10, 0, 0, 0));
 
-                ((global::Xamarin.Forms.StackLayout)stackLayout).SetBinding
+                stackLayout.SetBinding
                 (global::Xamarin.Forms.VisualElement.IsEnabledProperty, new global::Xamarin.Forms.Binding
                 {
                     Path = "Enabled"
                 });
 
-                ((global::Xamarin.Forms.StackLayout)stackLayout).SetValue(
+                stackLayout.SetValue(
                     global::Xamarin.Forms.View.VerticalOptionsProperty, LayoutOptions.CenterAndExpand);
 
-                ((global::Xamarin.Forms.StackLayout)stackLayout).SetValue(
+                stackLayout.SetValue(
                     global::Xamarin.Forms.View.HorizontalOptionsProperty, LayoutOptions.FillAndExpand);
 
-                ((global::Xamarin.Forms.StackLayout)stackLayout).SetValue(
+                stackLayout.SetValue(
                 global::Xamarin.CommunityToolkit.Effects.TouchEffect.PressedScaleProperty, 0.95);
 
-                ((global::Xamarin.Forms.StackLayout)stackLayout).SetValue(
+                stackLayout.SetValue(
                 global::Xamarin.CommunityToolkit.Effects.TouchEffect.AnimationDurationProperty, 25);
 
-                ((global::Xamarin.Forms.StackLayout)stackLayout).SetValue(
+                stackLayout.SetValue(
                 global::Xamarin.CommunityToolkit.Effects.TouchEffect.PressedOpacityProperty, 0.8);
 
                 var cachedImage = new global::FFImageLoading.Svg.Forms.SvgCachedImage();
@@ -103,8 +103,8 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                 cachedImage.SetValue(global::FFImageLoading.Forms.CachedImage.AspectProperty, global::Xamarin.Forms.Aspect.AspectFit);
                 cachedImage.SetValue(global::Xamarin.Forms.View.VerticalOptionsProperty, LayoutOptions.CenterAndExpand);
                 cachedImage.SetValue(global::Xamarin.Forms.View.HorizontalOptionsProperty, LayoutOptions.CenterAndExpand);
-                ((global::Xamarin.Forms.VisualElement)cachedImage).SetValue(global::Xamarin.Forms.VisualElement.WidthRequestProperty, 45.0);
-                ((global::Xamarin.Forms.VisualElement)cachedImage).SetValue(global::Xamarin.Forms.VisualElement.HeightRequestProperty, 45.0);
+                cachedImage.SetValue(global::Xamarin.Forms.VisualElement.WidthRequestProperty, 45.0);
+                cachedImage.SetValue(global::Xamarin.Forms.VisualElement.HeightRequestProperty, 45.0);
                 
                 // While the image loads, the section's Name is shown as the placeholder source.
                 cachedImage.SetBinding(global::FFImageLoading.Forms.CachedImage.LoadingPlaceholderProperty, new global::Xamarin.Forms.Binding
@@ -118,7 +118,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                 });
 
 
-                ((global::Xamarin.Forms.Layout<global::Xamarin.Forms.View>)stackLayout).Children.Add((global::Xamarin.Forms.View)cachedImage);
+                stackLayout.Children.Add(cachedImage);
 
                 return stackLayout;
             }               

@@ -124,13 +124,12 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             }
             catch (Exception e)
             {
-                AuxTools.ErrMsgNotify(e, nameof(NordeZa) + ".ElementsPlayerPage." + "" + nameof(DesactivarReproductor), true, isShowCancelBtn: true);
+                AuxTools.ErrMsgNotify(e, nameof(NordeZa) + ".ElementsPlayerPage." + nameof(DesactivarReproductor), true, isShowCancelBtn: true);
             }
         }
 
         private async void Initialize()
         {
-            var vm = (ElementsPlayerViewModel)BindingContext;
             videoSlider.Value = 0;
         }
 
@@ -146,11 +145,10 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             // The short delay lets the layout finish before the header margin is set. On Android
             // the header gets a 28-unit margin on every side; other platforms get none.
             await Task.Delay(100);
-            var vm = BindingContext as ElementsPlayerViewModel;
             // Android gets 28, every other platform 0.
-            var device = (DeviceInfo.Platform == DevicePlatform.Android) ? 28 : 0;
+            var margin = (DeviceInfo.Platform == DevicePlatform.Android) ? 28 : 0;
             areaHeader.Margin = new Thickness(
-                device
+                margin
                 );
         }
 
@@ -205,7 +203,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                         videoSlider.Value = 0;
                     }
                 }
-                CheckCurrentMatchPeriod();
+                UpdateTimerValue();
             }
         }
 
@@ -247,7 +245,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             }
             catch (Exception e)
             {
-                AuxTools.ErrMsgNotify(e, nameof(NordeZa) + ".ElementsPlayerPage." + "" + nameof(CreateOrPlayVideo), false, isShowCancelBtn: true);
+                AuxTools.ErrMsgNotify(e, nameof(NordeZa) + ".ElementsPlayerPage." + nameof(CreateOrPlayVideo), false, isShowCancelBtn: true);
             }
             
         }
@@ -273,7 +271,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             {
                 stream = await GetVideoStream(videoSource);
             }
-            catch (HttpRequestException httpRequestException)
+            catch (HttpRequestException)
             {
                 throw;
             }
@@ -304,7 +302,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             }
             catch (Exception e)
             {
-                AuxTools.ErrMsgNotify(e, nameof(NordeZa) + ".ElementsPlayerPage." + "" + nameof(AddVideoControl), false, isShowCancelBtn: true);
+                AuxTools.ErrMsgNotify(e, nameof(NordeZa) + ".ElementsPlayerPage." + nameof(AddVideoControl), false, isShowCancelBtn: true);
             }
         }
 
@@ -347,7 +345,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             _eventosOff = false;
         }
 
-        private void MMedia_PositionChanged(object send, PositionChangedEventArgs args)
+        private void MMedia_PositionChanged(object sender, PositionChangedEventArgs args)
         {
             var vm = (ElementsPlayerViewModel)BindingContext;
             // MediaManager may raise this off the UI thread. Label and slider changes must be
@@ -368,7 +366,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             }
         }
 
-        void MMedia_StateChanged(object send, StateChangedEventArgs args)
+        void MMedia_StateChanged(object sender, StateChangedEventArgs args)
         {
             var vm = BindingContext as ElementsPlayerViewModel;
             // Same as for position: state handling touches bound UI properties, so it runs on the
@@ -399,7 +397,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                         break;
                     case MediaPlayerState.Paused:
                         vm.IsPlayingVideo = false;
-                        CheckCurrentMatchPeriod();
+                        UpdateTimerValue();
                         UpdateMediaPosition(vm);
                         // On pause, seek back to the position just captured by
                         // UpdateMediaPosition, so the paused frame matches the shown time.
@@ -420,11 +418,11 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
             }
         }
 
-        void MMedia_ItemChanged(object send, MediaItemEventArgs args)
+        void MMedia_ItemChanged(object sender, MediaItemEventArgs args)
         {
         }
 
-        void MMedia_Finished(object send, MediaItemEventArgs args)
+        void MMedia_Finished(object sender, MediaItemEventArgs args)
         {
             // At the end of a clip, stop and rewind, then bring back the big play button so the
             // next tap starts from the beginning.
@@ -501,26 +499,26 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
         {
             var vm = BindingContext as ElementsPlayerViewModel;
             vm.StepBackwardCommand.Execute(null);
-            CheckCurrentMatchPeriod();
+            UpdateTimerValue();
         }
 
         void StepForward(object sender, EventArgs args)
         {
             var vm = BindingContext as ElementsPlayerViewModel;
             vm.StepForwardCommand.Execute(null);
-            CheckCurrentMatchPeriod();
+            UpdateTimerValue();
         }
 
-        void CheckCurrentMatchPeriod()
+        void UpdateTimerValue()
         {
             ElementsPlayerViewModel vm = BindingContext as ElementsPlayerViewModel;
             var currentTime = MediaManager.Position;
             // Each part is padded with a leading zero below 10, so 1 h 5 min 9 s shows as
             // "01:05:09". Days are not included.
-            string Formateador = (currentTime.Hours < 10) ? "0" : string.Empty;
-            string Formateador2 = (currentTime.Minutes < 10) ? "0" : string.Empty;
-            string Formateador3 = (currentTime.Seconds < 10) ? "0" : string.Empty;
-            vm.TimerValue = $"{Formateador}{currentTime.Hours}:{Formateador2}{currentTime.Minutes}:{Formateador3}{currentTime.Seconds}";
+            string ceroHoras = (currentTime.Hours < 10) ? "0" : string.Empty;
+            string ceroMinutos = (currentTime.Minutes < 10) ? "0" : string.Empty;
+            string ceroSegundos = (currentTime.Seconds < 10) ? "0" : string.Empty;
+            vm.TimerValue = $"{ceroHoras}{currentTime.Hours}:{ceroMinutos}{currentTime.Minutes}:{ceroSegundos}{currentTime.Seconds}";
         }
 
         void ScreenControlsTapped(object sender, EventArgs e)

@@ -329,9 +329,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
                 RaiseOnPropertyChanged(nameof(TimeSpanVideoDuration));
                 // Mirrors the duration in milliseconds for the slider. For example, 1 min 30 s
                 // gives 90000, and a zero or negative duration gives 1.
-                var video = TimeSpanVideoDuration;
-
-                var videoLength = video.TotalMilliseconds;
+                var videoLength = TimeSpanVideoDuration.TotalMilliseconds;
 
                 VideoDuration = videoLength <= 0 ? 1 : videoLength;
             }
@@ -477,7 +475,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
         private async Task ActualizarTiempos()
         {
             var position = MediaManager.Position;
-            var position2 = position.TotalMilliseconds;
+            var positionMs = position.TotalMilliseconds;
 
             // This uses the TimeSpan components, so whole days are dropped. For example, 25 h 3
             // min shows as 01:03:00.
@@ -501,7 +499,7 @@ namespace NordeZa.Features.Colecciones.HomeColecciones.ElementsPlayer
 
                     // The pause branch runs once the position reaches VideoDuration; while the
                     // duration is not known yet (1) it does not.
-                    if (VideoDuration <= 1 || position2 < VideoDuration)
+                    if (VideoDuration <= 1 || positionMs < VideoDuration)
                     {
                         TimerValue = formattedTime;
                         if (!_timerAux.IsRunning)
