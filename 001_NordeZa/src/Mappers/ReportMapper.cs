@@ -2,7 +2,6 @@ using System;
 using NordeZa.Models.Dto.Reports;
 using NordeZa.Models.Reports;
 using NordeZa.Utils;
-using Xamarin.Essentials;
 
 namespace NordeZa.Mappers
 {
@@ -11,8 +10,6 @@ namespace NordeZa.Mappers
         public static Report MapToModel(this ReportDto dtaJson)
         {
             Report objModel = null;
-
-            var prfEnt = Preferences.Get("EntornoID", 0);
 
             // If a step throws, the error is reported and the report built so far is returned, not
             // null.
@@ -25,9 +22,9 @@ namespace NordeZa.Mappers
                 objModel.Title = dtaJson.title;
                 objModel.Author = dtaJson.author;
                 objModel.Duration = dtaJson.duration.dvNumD();
-                var nCorr = dtaJson.slide_count.dvNumI();
+                var nSlides = dtaJson.slide_count.dvNumI();
                 // Values of zero or below are stored as 0, so SlideCount is never negative.
-                objModel.SlideCount = (nCorr > 0) ? nCorr : 0;
+                objModel.SlideCount = (nSlides > 0) ? nSlides : 0;
                 objModel.MediaCount = dtaJson.media_count.dvNumI();
                 objModel.Notes = dtaJson.notes;
                 // A freshly mapped report always starts as not downloaded, whatever it was locally

@@ -35,9 +35,9 @@ namespace NordeZa.Repository
         /// Insert and update calls return the count of rows affected.
         /// </summary>
         Task<int> Insert(T entity);
-        Task<int> InsertAll(IEnumerable<T> entity);
+        Task<int> InsertAll(IEnumerable<T> entityList);
         Task<int> Update(T entity);
-        Task<int> UpdateAll(IEnumerable<T> entity);
+        Task<int> UpdateAll(IEnumerable<T> entityList);
         Task<int> Archivar(T entity);
         /// <summary>
         /// Removes every row of the table.

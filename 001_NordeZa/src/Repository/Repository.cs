@@ -133,8 +133,7 @@ namespace NordeZa.Repository
         {
             try 
             {
-                var count = await db.DeleteAllAsync<T>();
-                return count;
+                return await db.DeleteAllAsync<T>();
             }
             catch (Exception ex)
             {

@@ -63,8 +63,7 @@ namespace NordeZa.Models.Base
                     return Id.GetHashCode();
                 }
 
-                var xx = base.GetHashCode();
-                return xx;
+                return base.GetHashCode();
             }
         }
     }

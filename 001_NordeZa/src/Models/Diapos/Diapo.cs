@@ -1230,22 +1230,20 @@ namespace NordeZa.Models.Diapos
             }
         }
 
-        private bool _isCurrEscenaromsSelected;
+        private bool _currentlySelected;
 
         /// <summary>
-        /// The backing field has a different name from the property; the change event still uses
-        /// nameof(CurrentlySelected), so bindings track the property. This value is not persisted,
-        /// unlike Seleccionada, which is a stored column.
+        /// This value is not persisted, unlike Seleccionada, which is a stored column.
         /// </summary>
         [Ignore]
         [JsonIgnore]
         public bool CurrentlySelected
         {
-            get => _isCurrEscenaromsSelected;
+            get => _currentlySelected;
             set
             {
-                if (_isCurrEscenaromsSelected == value) return;
-                _isCurrEscenaromsSelected = value;
+                if (_currentlySelected == value) return;
+                _currentlySelected = value;
                 OnPropertyChanged(nameof(CurrentlySelected));
             }
         }
@@ -1266,7 +1264,7 @@ namespace NordeZa.Models.Diapos
             // changed in place, so editing one slide's text never alters the other. Display-only
             // state (DrawingToolsVisible, CurrentlySelected, Seleccionada, DiapoExpandida) is
             // copied too, so the new slide starts out shown the same way as the one it came from.
-            var copia = new Diapo
+            return new Diapo
             {
                 IdDiapoCliente = AuxTools.GetSetGuidData(""),
                 IdDiapo = -1,
@@ -1352,9 +1350,6 @@ namespace NordeZa.Models.Diapos
                 DrawingToolsVisible = DrawingToolsVisible,
                 CurrentlySelected = CurrentlySelected
             };
-
-            return copia;
-
         }
 
         /// <summary>

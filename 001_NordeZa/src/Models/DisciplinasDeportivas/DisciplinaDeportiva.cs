@@ -72,23 +72,20 @@ namespace NordeZa.Models.DisciplinasDeportivas
 		}
 		int? idLiteral;
 
-		/// <summary>
-		/// Column idFichero is backed by the idFicheroPizarra field.
-		/// </summary>
 		[Column("idFichero")]
 		public int? IdFichero
 		{
-			get => this.idFicheroPizarra;
+			get => this.idFichero;
 			set
 			{
-				if (this.idFicheroPizarra == value)
+				if (this.idFichero == value)
 					return;
 
-				this.idFicheroPizarra = value;
+				this.idFichero = value;
 				OnPropertyChanged(nameof(this.IdFichero));
 			}
 		}
-		int? idFicheroPizarra;
+		int? idFichero;
 
 		[Column("jugadoresConvocados"), NotNull]
 		public int JugadoresConvocados

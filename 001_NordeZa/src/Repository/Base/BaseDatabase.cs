@@ -126,10 +126,8 @@ namespace NordeZa.Repository.Base
             {
                 // The old mappings are taken before GetMappingAsync records the new mapping.
                 var dbMappings = Database.TableMappings.ToList();
-                var mapping = await Database.GetMappingAsync(tipoTabla, CreateFlags.None);
+                var tablaBD_New = await Database.GetMappingAsync(tipoTabla, CreateFlags.None);
                 TableMapping.Column[] matchingColumns;
-
-                var tablaBD_New = mapping;
                 var tablaBD_Old = dbMappings.FirstOrDefault(x => x.TableName == tablaBD_New.TableName);
 
                 if (tablaBD_Old != null)
@@ -218,7 +216,6 @@ namespace NordeZa.Repository.Base
                 //Borrar datos registros de la tabla
                 db.BeginTransaction();
 
-                var dbMappings = Database.TableMappings.ToList();
                 // The mapping is registered first when the type has none yet.
                 var mapping = await Database.GetMappingAsync(tipoTabla, CreateFlags.None);
 
