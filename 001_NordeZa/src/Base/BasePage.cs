@@ -106,7 +106,7 @@ namespace NordeZa.Base
 
         private async Task<Thickness> GetDeviceMargins(bool hasIsland, double width, double height)
         {
-            return await _deviceMargins.SetDeviceMargins(hasIsland, width, height);
+            return await _deviceMargins.GetDeviceMargins(hasIsland, width, height);
         }
     }
 }

@@ -306,8 +306,8 @@ namespace NordeZa.Utils
                 if (sPrefix == Constants.ks_httpSeguro && !sUrlOrig.Contains(sPrefix))
                     sPrefix = Constants.ks_httpNormal;
 
-                string[] Separadordos = { sPrefix };
-                sRetorno = sUrlOrig.Split(Separadordos, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(x => x.Contains(".mp4"));
+                string[] separadores = { sPrefix };
+                sRetorno = sUrlOrig.Split(separadores, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault(x => x.Contains(".mp4"));
                 if (!string.IsNullOrEmpty(sRetorno) && !sRetorno.Contains(sPrefix))
                     sRetorno = sPrefix + sRetorno;
             }
@@ -364,9 +364,9 @@ namespace NordeZa.Utils
         /// </returns>
         public static string MD5Encryption(string encryptionText)
         {
-            MD5CryptoServiceProvider x = new MD5CryptoServiceProvider();
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             var datoEncriptar = System.Text.Encoding.UTF8.GetBytes(encryptionText);
-            datoEncriptar = x.ComputeHash(datoEncriptar);
+            datoEncriptar = md5.ComputeHash(datoEncriptar);
             var datoSalida = new System.Text.StringBuilder();
             foreach (var byt in datoEncriptar)
             {

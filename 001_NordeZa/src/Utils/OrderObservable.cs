@@ -23,7 +23,7 @@ namespace NordeZa.Utils
             }
         }
 
-        public static void SortInfra<TSource, TKey>(this ObservableCollection<TSource> source, Func<TSource, TKey> keySelector)
+        public static void SortDescending<TSource, TKey>(this ObservableCollection<TSource> source, Func<TSource, TKey> keySelector)
         {
             List<TSource> sortedList = source.OrderByDescending(keySelector).ToList();
             source.Clear();
@@ -40,8 +40,8 @@ namespace NordeZa.Utils
         static TimeSpan CleanMediaPosition(string mediaPosition)
         {
             mediaPosition = mediaPosition.Replace(".", ":");
-            var cadena = new List<string>(mediaPosition.Split(':'));
-            return new TimeSpan(0, Convert.ToInt32(cadena[0]), Convert.ToInt32(cadena[1]), Convert.ToInt32(cadena[2]), Convert.ToInt32(cadena[3]));
+            var partes = new List<string>(mediaPosition.Split(':'));
+            return new TimeSpan(0, Convert.ToInt32(partes[0]), Convert.ToInt32(partes[1]), Convert.ToInt32(partes[2]), Convert.ToInt32(partes[3]));
         }
     }
 }

@@ -10,11 +10,11 @@ namespace NordeZa.Services.AdvancedTimer
     {
         private readonly Timer _timer = new Timer();
 
-        public void InitTimer(int interval, EventHandler e, bool autoReset = true)
+        public void InitTimer(int interval, EventHandler handler, bool autoReset = true)
         {
             _timer.Interval = interval;
             _timer.AutoReset = autoReset;
-            _timer.Elapsed += (sender, args) => e(sender, args);
+            _timer.Elapsed += (sender, args) => handler(sender, args);
         }
 
         public void StartTimer()

@@ -7,7 +7,7 @@ namespace NordeZa.Services.AdvancedTimer
     /// </summary>
     public interface IAdvancedTimer
     {
-        void InitTimer(int interval, EventHandler e, bool autoReset = true);
+        void InitTimer(int interval, EventHandler handler, bool autoReset = true);
         void StartTimer();
         void StopTimer();
         bool IsTimerEnabled { get; }

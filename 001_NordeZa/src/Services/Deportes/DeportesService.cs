@@ -212,9 +212,7 @@ namespace NordeZa.Services.Deportes
                     if (response.IsSuccessStatusCode)
                     {
                         string contentResponse = await response.Content.ReadAsStringAsync();
-                        TokenData tokenData = JsonConvert.DeserializeObject<TokenData>(contentResponse);
-
-                        return tokenData;
+                        return JsonConvert.DeserializeObject<TokenData>(contentResponse);
                     }
                 }
                 catch (Exception ex)
@@ -249,16 +247,15 @@ namespace NordeZa.Services.Deportes
                     {
                         //Preparamos los parámetros asociados a la peticiónn
                         string pars = string.Format("?token={0}", token);
-                        string content2 = JsonConvert.SerializeObject(listaErrores);
+                        string content = JsonConvert.SerializeObject(listaErrores);
                         Uri uri = new Uri(_constantesUrl.LogErroresDorbenix + pars);
-                        string conte = "text/plain";
-                        StringContent content = new StringContent(content2, Encoding.UTF8, conte);
+                        StringContent stringContent = new StringContent(content, Encoding.UTF8, "text/plain");
                         HttpResponseMessage response = null;
-                        response = await _client.PostAsync(uri, content);
+                        response = await _client.PostAsync(uri, stringContent);
                         if (response.IsSuccessStatusCode)
                         {
-                            string content3 = await response.Content.ReadAsStringAsync();
-                            List<Dictionary<string, string>> returnValue = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(content3);
+                            string contentResponse = await response.Content.ReadAsStringAsync();
+                            List<Dictionary<string, string>> returnValue = JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(contentResponse);
                         }
                     }
                 }
@@ -318,16 +315,16 @@ namespace NordeZa.Services.Deportes
             if (!string.IsNullOrEmpty(token))
             {
 
-                string content2 = JsonConvert.SerializeObject(file);
+                string content = JsonConvert.SerializeObject(file);
 
                 //Preparamos los parámetros asociados a la petición. 
-                string pars = content2;
+                string pars = content;
                 pars = pars.Substring(0, pars.Length - 1);
                 pars = "?datosPdf=" + Uri.EscapeDataString(pars + ",\"token\":\"" + token + "\"}");
 
                 Uri uri = new Uri(_constantesUrl.PruebaFicheros + pars);
 
-                StringContent stringContent = new StringContent(content2, Encoding.UTF8, "application/json");
+                StringContent stringContent = new StringContent(content, Encoding.UTF8, "application/json");
 
                 try
                 {
@@ -459,9 +456,7 @@ namespace NordeZa.Services.Deportes
                         if (response.IsSuccessStatusCode)
                         {
                             string content = await response.Content.ReadAsStringAsync();
-                            int tokenUpdated = JsonConvert.DeserializeObject<int>(content);
-
-                            return tokenUpdated;
+                            return JsonConvert.DeserializeObject<int>(content);
                         }
                         else
                         {
@@ -510,8 +505,7 @@ namespace NordeZa.Services.Deportes
 
                             foreach (Models.Literales.Literal item in listaLiterales)
                             {
-                                Models.Literales.Literal literal = item;
-                                lista.Add(literal);
+                                lista.Add(item);
                             }
 
                             return lista;

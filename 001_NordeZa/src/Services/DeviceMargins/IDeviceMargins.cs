@@ -8,6 +8,6 @@ namespace NordeZa.Services.DeviceMargins
     /// </summary>
     public interface IDeviceMargins
     {
-        Task<Thickness> SetDeviceMargins(bool hasIsland = false, double width = 0, double height = 0);
+        Task<Thickness> GetDeviceMargins(bool hasIsland = false, double width = 0, double height = 0);
     }
 }

@@ -131,17 +131,17 @@ namespace NordeZa.Services.Navigation
 
                 // Reads the navigation of the current main page for the stack, while the pop below
                 // goes through the injected Navigation.
-                var _navigation = Application.Current.MainPage.Navigation;
-                var navStack = _navigation.NavigationStack;
+                var mainPageNavigation = Application.Current.MainPage.Navigation;
+                var navStack = mainPageNavigation.NavigationStack;
                 // With only the root page nothing happens, so the root is never popped here.
                 if (navStack.Count > 1)
                 {
-                    // lastView is the page being left; lastPage is the one that becomes visible.
-                    var lastView = navStack[navStack.Count - 1];
-                    var lastPage = navStack[navStack.Count - 2];
-                    if (lastView != null)
+                    // currentPage is the page being left; previousPage is the one that becomes visible.
+                    var currentPage = navStack[navStack.Count - 1];
+                    var previousPage = navStack[navStack.Count - 2];
+                    if (currentPage != null)
                     {
-                        var viewModelBase = lastView.BindingContext as IViewModelBase;
+                        var viewModelBase = currentPage.BindingContext as IViewModelBase;
                         if (viewModelBase != null)
                         {
                             // The leaving page is notified before the returning one receives args,
@@ -149,9 +149,9 @@ namespace NordeZa.Services.Navigation
                             await viewModelBase.OnDissapering(args);
                         }
                     }
-                    if (lastPage != null)
+                    if (previousPage != null)
                     {
-                        var viewModelBase = lastPage.BindingContext as IViewModelBase;
+                        var viewModelBase = previousPage.BindingContext as IViewModelBase;
                         if (viewModelBase != null)
                         {
                             await viewModelBase.OnNavigatedAsync(args);

@@ -8,7 +8,7 @@ namespace NordeZa.Droid.Services.DeviceMargins
 {
     public class DeviceMargins : IDeviceMargins
     {
-        public async Task<Thickness> SetDeviceMargins(bool hasIsland, double width, double height)
+        public async Task<Thickness> GetDeviceMargins(bool hasIsland, double width, double height)
         {
             // Every device gets the same margin of 0 horizontal and 10 vertical. The arguments are
             // ignored.
