@@ -2,6 +2,7 @@ using DLToolkit.Forms.Controls;
 using NordeZa.Bootstrapping;
 using NordeZa.Repository.Base;
 using NordeZa.Resources;
+using NordeZa.Utils;
 using Microsoft.AppCenter;
 using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
@@ -82,7 +83,7 @@ namespace NordeZa
             }
 
             // Every start resets the environment to 0 and overwrites any earlier stored choice.
-            AsignarClienteApp(0);
+            AsignarClienteApp(Constants.kiEnumClienteZENLALIA);
 
             FlowListView.Init();
             // The XAML resources load here, before the bootstrapper runs, so anything it builds

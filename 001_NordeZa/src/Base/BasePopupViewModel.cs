@@ -73,9 +73,9 @@ namespace NordeZa.Base
             {
                 // On macOS the main page's size is used, so MainPage must already be set. Before
                 // layout, Xamarin.Forms reports -1.
-                var screen = Application.Current.MainPage;
-                width = screen.Width;
-                height = screen.Height;
+                var mainPage = Application.Current.MainPage;
+                width = mainPage.Width;
+                height = mainPage.Height;
             }
 
 

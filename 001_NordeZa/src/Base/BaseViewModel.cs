@@ -75,15 +75,15 @@ namespace NordeZa.Base
         /// </summary>
         public async Task  InsertDefaultLanguages()
         {
-            const string cultureBaseName = "NordeZa.Resources.AppResources";
-            const string cultureBaseNombre = "NordeZa.Resources.AppResources_es";
+            const string cultureBaseNameEN = "NordeZa.Resources.AppResources";
+            const string cultureBaseNameES = "NordeZa.Resources.AppResources_es";
 
             try
             {
                 var ResEN = await this.AppResourcesENRepository.Get();
 
 
-                var resourceManagerEN = new ResourceManager(cultureBaseName, typeof(Base.BaseViewModel).GetTypeInfo().Assembly);
+                var resourceManagerEN = new ResourceManager(cultureBaseNameEN, typeof(Base.BaseViewModel).GetTypeInfo().Assembly);
                 var cultureInfoEN = new CultureInfo("EN", false);
                 var resourceSetEN = resourceManagerEN.GetResourceSet(cultureInfoEN, true, true);
 
@@ -118,7 +118,7 @@ namespace NordeZa.Base
                 var ResES = await this.AppResourcesESRepository.Get();
 
 
-                var resourceManagerES = new ResourceManager(cultureBaseNombre, typeof(BaseViewModel).GetTypeInfo().Assembly);
+                var resourceManagerES = new ResourceManager(cultureBaseNameES, typeof(BaseViewModel).GetTypeInfo().Assembly);
                 var cultureInfoES = new CultureInfo("ES", false);
                 var resourceSetES = resourceManagerES.GetResourceSet(cultureInfoES, true, true);
 
@@ -549,7 +549,7 @@ namespace NordeZa.Base
             await NavigationService.NavigateToAsync<PerfilUsuarioViewModel>();
         }
         #endregion
-        public void CheckNewData(object o, EventArgs e)
+        public void CheckNewData(object sender, EventArgs e)
         {
 
 
@@ -571,11 +571,11 @@ namespace NordeZa.Base
         {
             if (stream != null)
             {
-                var bytesList = new MemoryStream();
+                var memoryStream = new MemoryStream();
                 // The whole stream from its start, however many bytes each read returns.
                 stream.Position = 0;
-                await stream.CopyToAsync(bytesList);
-                return System.Convert.ToBase64String(bytesList.ToArray());
+                await stream.CopyToAsync(memoryStream);
+                return System.Convert.ToBase64String(memoryStream.ToArray());
             }
             return null;
         }
@@ -757,14 +757,14 @@ namespace NordeZa.Base
             try
             {
                 await this.InitMasterData();
-                var LogErroresDb = new LogError();
+                var logMasterData = new LogError();
                 
-                LogErroresDb.IdDispositivoDorbenix = Preferences.Get("idDispositivo", string.Empty);
-                LogErroresDb.Entorno = Preferences.Get("EntornoID", -1);
-                LogErroresDb.Principal = 1;
-                LogErroresDb.TipoDispositivo = Device.RuntimePlatform;
+                logMasterData.IdDispositivoDorbenix = Preferences.Get("idDispositivo", string.Empty);
+                logMasterData.Entorno = Preferences.Get("EntornoID", -1);
+                logMasterData.Principal = 1;
+                logMasterData.TipoDispositivo = Device.RuntimePlatform;
 
-                Preferences.Set("LogMasterData", JsonConvert.SerializeObject(LogErroresDb));
+                Preferences.Set("LogMasterData", JsonConvert.SerializeObject(logMasterData));
             }
             catch (Exception ex)
             {
@@ -854,10 +854,10 @@ namespace NordeZa.Base
                 // the same call. Everything else goes to the second service.
                 switch (clienteID)
                 {
-                    case 0:
+                    case Constants.kiEnumClienteZENLALIA:
                         lstReporsSrv = await ComunicationService.DorbenixAPI_ListReports(this.CurrentUsuario, "2");
                         break;
-                    case 1:
+                    case Constants.kiEnumClienteALTAVEL:
                         lstReporsSrv = await ComunicationService.DorbenixAPI_ListReports(this.CurrentUsuario, "0");
                         break;
                     default:
@@ -940,10 +940,10 @@ namespace NordeZa.Base
                         List<Slide> listSlidesServer;
                         switch (clienteID)
                         {
-                            case 0:
+                            case Constants.kiEnumClienteZENLALIA:
                                 listSlidesServer = await ComunicationService.DorbenixAPI_SlidesInReport(this.CurrentUsuario, reportItem.IdReport);
                                 break;
-                            case 1:
+                            case Constants.kiEnumClienteALTAVEL:
                                 listSlidesServer = await ComunicationService.DorbenixAPI_SlidesInReport(this.CurrentUsuario, reportItem.IdReport);
                                 break;
                             default:
@@ -1295,8 +1295,7 @@ namespace NordeZa.Base
                     }
                     if (Device.RuntimePlatform == "UWP")
                     {
-                        var _architecture = _deviceService.GetArchitecture();
-                        if (_architecture == "X86")
+                        if (_deviceService.GetArchitecture() == "X86")
                         {
                             // The size here is also in KB, so 500000 means about 488 MB. This
                             // limit applies only on x86 UWP devices.
@@ -1448,9 +1447,9 @@ namespace NordeZa.Base
                             continue;
                         }
                         var Fullpath = ((path.Length == 0) ? "" : path + ".") + property.Name;
-                        var subpath = Compare(valOne, valTwo, Fullpath);
-                        if (subpath != null)
-                            return subpath;
+                        var difference = Compare(valOne, valTwo, Fullpath);
+                        if (difference != null)
+                            return difference;
                     }
                     catch (System.Reflection.TargetParameterCountException)
                     {
@@ -1468,9 +1467,9 @@ namespace NordeZa.Base
                         continue;
                     }
                     var Fullpath = ((path.Length == 0) ? "" : path + ".") + field.Name;
-                    var subpath = Compare(valOne, valTwo, Fullpath);
-                    if (subpath != null)
-                        return subpath;
+                    var difference = Compare(valOne, valTwo, Fullpath);
+                    if (difference != null)
+                        return difference;
                 }
             }
             return null;

@@ -12,7 +12,7 @@ namespace NordeZa.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return (Platforms)Enum.Parse(typeof(Platforms), Device.RuntimePlatform, true);
+            return Enum.Parse(typeof(Platforms), Device.RuntimePlatform, true);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

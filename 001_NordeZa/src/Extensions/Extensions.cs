@@ -18,7 +18,7 @@ namespace NordeZa.Extensions
                 {
                     tensHours = string.Empty;
                 }
-                s = $"{s}{tensHours}{string.Format("{0}", t.Hours.ToString())}";
+                s = $"{s}{tensHours}{t.Hours}";
             }
             else
             {
@@ -33,7 +33,7 @@ namespace NordeZa.Extensions
                     tensMinutes = string.Empty;
                 }
 
-                s = $"{s}{(s.Length > 0 ? ":" : "")}{tensMinutes}{string.Format("{0}", t.Minutes.ToString())}";
+                s = $"{s}{(s.Length > 0 ? ":" : "")}{tensMinutes}{t.Minutes}";
             }
             else if (t.Hours == 0)
             {
@@ -52,7 +52,7 @@ namespace NordeZa.Extensions
                     tensSeconds = string.Empty;
                 }
 
-                s = $"{s}{(s.Length > 0 ? ":" : "")}{tensSeconds}{string.Format("{0}", t.Seconds.ToString())}";
+                s = $"{s}{(s.Length > 0 ? ":" : "")}{tensSeconds}{t.Seconds}";
             }
             else if (!string.IsNullOrEmpty(s))
             {
@@ -65,7 +65,7 @@ namespace NordeZa.Extensions
             
             // The milliseconds are divided by 100 with integer division, so they are truncated to
             // tenths: 999 ms gives 9, not a rounded-up value.
-            s = $"{s}.{(t.Milliseconds / 100).ToString()}";
+            s = $"{s}.{t.Milliseconds / 100}";
             return s;
         }
 
@@ -80,8 +80,7 @@ namespace NordeZa.Extensions
             if (place == -1)
                 return Source;
 
-            var result = Source.Remove(place, Find.Length).Insert(place, Replace);
-            return result;
+            return Source.Remove(place, Find.Length).Insert(place, Replace);
         }
     }
 }

@@ -15,10 +15,10 @@ namespace NordeZa.Extensions
             if (obj != null)
             {
                 Type type = obj.GetType();
-                PropertyInfo[] fiInfoRecs = type.GetProperties();
+                PropertyInfo[] properties = type.GetProperties();
                 FieldInfo[] fiFields = type.GetFields();
                 T result = new T();
-                foreach (PropertyInfo p in fiInfoRecs)
+                foreach (PropertyInfo p in properties)
                 {
                     p.SetValue(result, p.GetValue(obj));
                 }
