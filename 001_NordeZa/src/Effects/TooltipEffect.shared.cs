@@ -17,11 +17,11 @@ namespace NordeZa.Effects
     /// <summary>
     /// Tooltip effect; its attached Text is the tooltip each platform shows.
     /// </summary>
-    public class TooltipEff : RoutingEffect
+    public class TooltipEffect : RoutingEffect
     {
-        public static readonly BindableProperty TextProperty = BindableProperty.CreateAttached("Text", typeof(string), typeof(TooltipEff), null);
+        public static readonly BindableProperty TextProperty = BindableProperty.CreateAttached("Text", typeof(string), typeof(TooltipEffect), null);
 
-        public TooltipEff() : base("NordeZa.PlatformTooltipEff")
+        public TooltipEffect() : base("NordeZa.PlatformTooltipEffect")
         {
         }
 

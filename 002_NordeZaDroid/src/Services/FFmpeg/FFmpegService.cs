@@ -51,7 +51,6 @@ namespace NordeZa.Droid.Services.FFmpeg
             bool bResult = true;
 
             Java.IO.File FileFFMpeg = null;
-            Java.IO.File FileVideoIn = null;
 
             try
             {
@@ -119,7 +118,7 @@ namespace NordeZa.Droid.Services.FFmpeg
                 sFFMPeg = "-i ({[FileIN]}) -c copy -an ({[FileOUT]})";
                 // Failures are already reported inside ExecFFMPegCommand, so the result is not
                 // acted on.
-                var bReult = await ExecFFMPegCommand(sFFMPeg, inputFilePath, outputFilePath);
+                await ExecFFMPegCommand(sFFMPeg, inputFilePath, outputFilePath);
             }
             catch (Exception ex)
             {

@@ -37,11 +37,11 @@ namespace NordeZa.Droid.Services.Save
             {
                 folder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments);
             }
-            Java.IO.File myFile = new Java.IO.File(folder + "/" + "Syncfusion");
+            Java.IO.File saveFolder = new Java.IO.File(folder + "/" + "Syncfusion");
             // Mkdir returns false when the folder already exists, and the file is still created
             // inside it.
-            myFile.Mkdir();
-            Java.IO.File file = new Java.IO.File(myFile, fileName);
+            saveFolder.Mkdir();
+            Java.IO.File file = new Java.IO.File(saveFolder, fileName);
             if (file.Exists())
                 file.Delete();
             Java.IO.FileOutputStream outs = null;

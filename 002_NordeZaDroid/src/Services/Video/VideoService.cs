@@ -60,7 +60,6 @@ namespace NordeZa.Droid.Services.Video
                         }
                         // Each call gets a new GUID name, so earlier frames are never overwritten.
                         string filePath = System.IO.Path.Combine(path, string.Format("{0}.png", Guid.NewGuid()));
-                        Java.IO.File file = new Java.IO.File(filePath);
                         Java.IO.FileOutputStream outStream = new Java.IO.FileOutputStream(filePath, true);
                         await outStream.WriteAsync(bitmapData);
                         outStream.Close();

@@ -5,11 +5,11 @@ using Xamarin.Forms.Platform.Android;
 using ListView = Xamarin.Forms.ListView;
 
 [assembly: Xamarin.Forms.ResolutionGroupName("NordeZa")]
-[assembly: Xamarin.Forms.ExportEffect(typeof(NordeZa.Droid.Effects.PlatformTooltipEff), nameof(NordeZa.Droid.Effects.PlatformTooltipEff))]
+[assembly: Xamarin.Forms.ExportEffect(typeof(NordeZa.Droid.Effects.PlatformTooltipEffect), nameof(NordeZa.Droid.Effects.PlatformTooltipEffect))]
 
 namespace NordeZa.Droid.Effects
 {
-    public class PlatformTooltipEff : PlatformEffect
+    public class PlatformTooltipEffect : PlatformEffect
     {
         /// <summary>
         /// Falls back to the container when the effect has no native control.
@@ -22,7 +22,7 @@ namespace NordeZa.Droid.Effects
                 return;
             
             // The text is read once at attach, so later changes are not applied.
-            View.TooltipText = TooltipEff.GetText(Element);
+            View.TooltipText = TooltipEffect.GetText(Element);
         }
 
         protected override void OnDetached()
